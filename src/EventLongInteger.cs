@@ -1,0 +1,9 @@
+using UnityEngine.Events;
+
+/// <summary>
+/// UnityEvent subclass carrying a single long argument.
+/// </summary>
+public class EventLongInteger : UnityEvent<long>
+{
+
+}
