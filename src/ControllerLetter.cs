@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using MSS.Utills;
 
 /// <summary>
 /// Keeps one pooled item per letter, with item i matching letter data i.

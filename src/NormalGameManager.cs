@@ -60,7 +60,7 @@ public class NormalGameManager : BaseGameManager
     {
         // Each tutorial is matched to a theme and level pair and shows only until the saved clear
         // level reaches its CLEAR value.
-        if (levelData.themeIndex == 1 && levelData.levelIndex == 1 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_CLEAR_TYPE.CLEAR_001)
+        if (levelData.themeIndex == 1 && levelData.levelIndex == 1 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_LEVEL.TUTORIAL_001)
         {
             GameObject res = Resources.Load<GameObject>("Tutorial/Tutorial001");
             m_tutorial = ((GameObject)Instantiate(res)).GetComponent<Tutorial001>();
@@ -80,7 +80,7 @@ public class NormalGameManager : BaseGameManager
             StartCoroutine(PlayNewGameStartEffect());
             return true;
         }
-        else if (levelData.themeIndex == 1 && levelData.levelIndex == 2 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_CLEAR_TYPE.CLEAR_002)
+        else if (levelData.themeIndex == 1 && levelData.levelIndex == 2 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_LEVEL.TUTORIAL_002)
         {
             GameObject res = Resources.Load<GameObject>("Tutorial/Tutorial002");
             m_tutorial = ((GameObject)Instantiate(res)).GetComponent<Tutorial002>();
@@ -90,7 +90,7 @@ public class NormalGameManager : BaseGameManager
             m_tutorial.transform.localScale = Vector3.one;
             return false;
         }
-        else if (levelData.themeIndex == 2 && levelData.levelIndex == 1 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_CLEAR_TYPE.CLEAR_003)
+        else if (levelData.themeIndex == 2 && levelData.levelIndex == 1 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_LEVEL.TUTORIAL_003)
         {
             GameObject res = Resources.Load<GameObject>("Tutorial/Tutorial003");
             m_tutorial = ((GameObject)Instantiate(res)).GetComponent<Tutorial003>();
@@ -100,7 +100,7 @@ public class NormalGameManager : BaseGameManager
             m_tutorial.transform.localScale = Vector3.one;
             return false;
         }
-        else if (levelData.themeIndex == 2 && levelData.levelIndex == 3 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_CLEAR_TYPE.CLEAR_004)
+        else if (levelData.themeIndex == 2 && levelData.levelIndex == 3 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_LEVEL.TUTORIAL_004)
         {
             GameObject res = Resources.Load<GameObject>("Tutorial/Tutorial004");
             m_tutorial = ((GameObject)Instantiate(res)).GetComponent<Tutorial004>();
@@ -110,7 +110,7 @@ public class NormalGameManager : BaseGameManager
             m_tutorial.transform.localScale = Vector3.one;
             return false;
         }
-        else if (levelData.themeIndex == 2 && levelData.levelIndex == 4 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_CLEAR_TYPE.CLEAR_005)
+        else if (levelData.themeIndex == 2 && levelData.levelIndex == 4 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_LEVEL.TUTORIAL_005)
         {
             GameObject res = Resources.Load<GameObject>("Tutorial/Tutorial005");
             m_tutorial = ((GameObject)Instantiate(res)).GetComponent<Tutorial005>();

@@ -1,4 +1,3 @@
-using UI;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

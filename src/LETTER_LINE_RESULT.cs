@@ -1,0 +1,5 @@
+public enum LETTER_LINE_RESULT
+{
+    LETTER_ADD,
+    LETTER_REMOVE,
+}

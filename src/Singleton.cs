@@ -1,0 +1,18 @@
+/// <summary>
+/// Plain (non-MonoBehaviour) singleton: the first call to Instance makes the one T.
+/// </summary>
+public class Singleton<T> where T : class, new()
+{
+    private static T m_instance;
+
+    public static T Instance
+    {
+        get
+        {
+            if (m_instance == null)
+                m_instance = new T();
+
+            return m_instance;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+public enum TUTORIAL_LEVEL
+{
+    NONE,
+    TUTORIAL_001,
+    TUTORIAL_002,
+    TUTORIAL_003,
+    TUTORIAL_004,
+    TUTORIAL_005,
+}

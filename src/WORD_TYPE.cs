@@ -1,0 +1,6 @@
+public enum WORD_TYPE
+{
+    ANSWER,
+    EXTRA,
+    EVENT,
+}
