@@ -1,0 +1,121 @@
+// The start: does Unity's part for the game on a console. It loads scene "Init", then reads typed
+// commands from standard input, one a line, and runs the game's frames (at the fixed step
+// Host.FrameStep, as fast as it can) for them; the end of input quits.
+//   wait SECONDS  run the game for that much game time
+//   tap PATH      press the active, enabled, interactable Button whose object path ends with PATH
+//   drag WORD     touch the letter-wheel letters of WORD one after another, then release
+//   back          the Escape key (Android back) for one frame
+//   show          print the screen as text
+//   quit          Application.Quit
+// Debug output and the URLs the game opens are printed as they come.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+static class Program
+{
+    const int FramesPerLetter = 2;
+
+    static void Main()
+    {
+        Host.Boot("Init");
+        string line;
+        while (!Host.IsQuit && (line = Console.ReadLine()) != null)
+        {
+            string[] parts = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) continue;
+            string arg = parts.Length > 1 ? parts[1].Trim() : "";
+            switch (parts[0])
+            {
+                case "wait": Wait(arg); break;
+                case "tap": Tap(arg); break;
+                case "drag": Drag(arg); break;
+                case "back": Host.Key(KeyCode.Escape); Host.Frame(); break;
+                case "show": Show(); break;
+                case "quit": Application.Quit(); break;
+                default: Console.WriteLine("error: unknown command " + parts[0]); break;
+            }
+        }
+        Application.Quit();
+    }
+
+    static void Wait(string seconds)
+    {
+        if (float.TryParse(seconds, NumberStyles.Float, CultureInfo.InvariantCulture, out float s)) Host.RunFor(s);
+        else Console.WriteLine("error: wait needs seconds");
+    }
+
+    // every live object, parents before children, in sibling order (the order they are drawn)
+    static IEnumerable<GameObject> Objects()
+    {
+        var stack = new Stack<Transform>(Host.Roots().Select(g => g.transform).Reverse());
+        while (stack.Count > 0)
+        {
+            Transform t = stack.Pop();
+            yield return t.gameObject;
+            for (int i = t.childCount - 1; i >= 0; i--) stack.Push(t.GetChild(i));
+        }
+    }
+
+    static IEnumerable<T> Active<T>() where T : Behaviour
+    {
+        return Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).Where(c => c.isActiveAndEnabled);
+    }
+
+    #region tap
+    // the first match in drawing order (a longer path tells popups and screens apart)
+    static void Tap(string path)
+    {
+        Button button = Active<Button>().FirstOrDefault(b => b.interactable && EndsWith(Host.PathOf(b.gameObject), path));
+        if (button == null) { Console.WriteLine("error: no button " + path); return; }
+        // an exception in a listener is printed and the game goes on, as in Unity
+        try { button.onClick.Invoke(); }
+        catch (Exception e) { Debug.LogException(e); }
+        Host.Frame();
+    }
+
+    static bool EndsWith(string fullPath, string path)
+    {
+        return fullPath == path || fullPath.EndsWith("/" + path);
+    }
+    #endregion
+
+    #region drag
+    static void Drag(string word)
+    {
+        var wheel = Active<ControllerLetterItem>().Where(i => i.m_textLetter != null).ToList();
+        var chosen = new List<ControllerLetterItem>();
+        foreach (char letter in word)
+        {
+            ControllerLetterItem item = wheel.FirstOrDefault(i => !chosen.Contains(i)
+                && string.Equals(i.m_textLetter.text, letter.ToString(), StringComparison.OrdinalIgnoreCase));
+            if (item == null) { Console.WriteLine("error: no letter " + letter + " on the wheel"); return; }
+            chosen.Add(item);
+        }
+        Vector3 screen = Vector3.zero;
+        foreach (ControllerLetterItem item in chosen)
+        {
+            screen = Camera.main.WorldToScreenPoint(item.transform.position);
+            for (int f = 0; f < FramesPerLetter; f++) { Host.Mouse(screen, true); Host.Frame(); }
+        }
+        Host.Mouse(screen, false);
+        Host.Frame();
+    }
+    #endregion
+
+    #region show
+    static void Show()
+    {
+        foreach (SceneBase scene in Active<SceneBase>()) Console.WriteLine("screen " + scene.GetType().Name);
+        foreach (PopupBase popup in Active<PopupBase>()) Console.WriteLine("popup " + popup.GetType().Name);
+        foreach (Button button in Active<Button>()) Console.WriteLine("button " + Host.PathOf(button.gameObject));
+        foreach (Text text in Active<Text>().Where(t => !string.IsNullOrEmpty(t.text)))
+            Console.WriteLine("text " + text.name + ": " + text.text.Replace("\n", " / "));
+        foreach (AudioSource source in Active<AudioSource>().Where(s => s.isPlaying && s.loop && !s.mute))
+            Console.WriteLine("music " + source.clip.name);
+    }
+    #endregion
+}

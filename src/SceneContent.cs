@@ -1,0 +1,144 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// What the editor's scene, prefab and animation assets hold, written once as code: the objects of the
+/// scenes Init, Intro and Main, the inspector values the generic prefab wiring can't know, and the
+/// animation clips whose events call methods that no code calls.
+/// </summary>
+public static class SceneContent
+{
+    [RuntimeInitializeOnLoadMethod]
+    static void Register()
+    {
+        SceneManager.sceneLoaded += BuildScene;
+        Host.prefabBuilt += AdjustPrefab;
+        AddAnimationClips();
+    }
+
+    #region scenes
+    static void BuildScene(Scene scene, LoadSceneMode mode)
+    {
+        switch (scene.name)
+        {
+            case "Init":
+                Host.Build(typeof(Init), "Init");
+                break;
+
+            case "Intro":
+                // GameBoostManager is a root object, so its DontDestroyOnLoad keeps it after Intro.
+                Intro intro = Host.Build(typeof(Intro), "Intro").GetComponent<Intro>();
+                intro.m_gameBoostManager = Host.Build(typeof(GameBoostManager), "GameBoostManager").GetComponent<GameBoostManager>();
+                break;
+
+            case "Main":
+                Host.Build(typeof(Camera), "Main Camera");
+                Host.Build(typeof(SpriteManager), "SpriteManager");
+                Host.Build(typeof(Main), "Main");
+                UIManager uiManager = Host.Build(typeof(UIManager), "UIManager").GetComponent<UIManager>();
+                UITopPanel topPanel = Host.Build(typeof(UITopPanel), "UITopPanel").GetComponent<UITopPanel>();
+                Host.Build(typeof(UICoin), "UICoin").transform.SetParent(topPanel.m_btnCoin.transform, false);
+                Host.Build(typeof(UISceneLoading), "UISceneLoading").transform.SetParent(uiManager.m_transSceneRoot, false);
+                break;
+        }
+    }
+    #endregion
+
+    #region prefabs
+    static void AdjustPrefab(string path, GameObject root)
+    {
+        switch (path)
+        {
+            case "Scene/UISceneInGame":
+                UISceneInGame inGame = root.GetComponent<UISceneInGame>();
+                inGame.m_objEventCoinItem.AddComponent<UIEventCoinItem>();
+                AddGameManager(inGame);
+                break;
+
+            case "Scene/UISceneThemeList":
+                root.GetComponent<UISceneThemeList>().m_scrollRect.GetComponent<RectTransform>().sizeDelta = new Vector2(720f, 1100f);
+                break;
+
+            case "Scene/UISceneFindWord":
+                UIFindWordCollection collection = root.GetComponent<UISceneFindWord>().m_wordCollection;
+                collection.m_wordExtra.type = WORD_TYPE.EXTRA;
+                collection.m_wordEvent.type = WORD_TYPE.EVENT;
+                collection.m_wordAnswer.type = WORD_TYPE.ANSWER;
+                root.GetComponent<UISceneFindWord>().m_wordInfo.m_wordList.m_scrollRect.GetComponent<RectTransform>().sizeDelta = new Vector2(720f, 1100f);
+                break;
+
+            case "Scene/UISceneResultThemeClear":
+                UISceneResultThemeClear themeClear = root.GetComponent<UISceneResultThemeClear>();
+                themeClear.m_themeClearCoin.gameObject.AddComponent<Animator>();
+                themeClear.m_themeClearThemeList.gameObject.AddComponent<Animator>();
+                break;
+
+            case "Prefab/WordLetterItem":
+                // The letter shows with the answer face; each face plays its own animation.
+                WordLetterItem tile = root.GetComponent<WordLetterItem>();
+                tile.m_textLetter.transform.SetParent(tile.m_objAnswer.transform, false);
+                tile.m_imgAnswerBack.transform.SetParent(tile.m_objAnswer.transform, false);
+                tile.m_imgNotAnswerBack.transform.SetParent(tile.m_objNotAnswer.transform, false);
+                WordLetterAnswer answer = tile.m_objAnswer.AddComponent<WordLetterAnswer>();
+                answer.m_transBack = tile.m_imgAnswerBack.transform;
+                answer.m_transLetter = tile.m_textLetter.transform;
+                tile.m_objNotAnswer.AddComponent<WordLetterNotAnswer>().m_transRoot = tile.m_imgNotAnswerBack.transform;
+                break;
+
+            case "Prefab/ControllerLetterItem":
+                ControllerLetterItem letter = root.GetComponent<ControllerLetterItem>();
+                letter.m_textLetter.transform.SetParent(letter.m_objRoot.transform, false);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// The three mode managers share one board, one letter wheel, one monitor and one of each effect
+    /// manager; the normal mode's are kept and the others' copies are dropped.
+    /// </summary>
+    static void AddGameManager(UISceneInGame inGame)
+    {
+        GameManager gameManager = Host.Build(typeof(GameManager), "GameManager").GetComponent<GameManager>();
+        gameManager.transform.SetParent(inGame.transform, false);
+
+        BaseGameManager shared = gameManager.m_normalManager;
+        shared.m_effectManager.m_arrayTransButton = new Transform[] { inGame.m_btnShuffle.transform, inGame.m_btnHint.transform };
+        gameManager.m_normalManager.m_wordCollectEffectManager.m_transTarget = inGame.m_btnCollect.transform;
+        HiddenPresentManager presents = gameManager.m_hiddenManager.m_hiddenPresentManager;
+        presents.m_transRootPresent.SetParent(shared.m_mapManager.m_transMap, false);
+        foreach (BaseGameManager mode in new BaseGameManager[] { gameManager.m_hiddenManager, gameManager.m_dailyMissionManager })
+        {
+            Drop(mode.m_mapManager);
+            Drop(mode.m_controllerManager);
+            Drop(mode.m_effectManager);
+            Drop(mode.m_monitorManager);
+            Drop(mode.m_exclamationManager);
+            mode.m_mapManager = shared.m_mapManager;
+            mode.m_controllerManager = shared.m_controllerManager;
+            mode.m_effectManager = shared.m_effectManager;
+            mode.m_monitorManager = shared.m_monitorManager;
+            mode.m_exclamationManager = shared.m_exclamationManager;
+        }
+    }
+
+    static void Drop(Component component)
+    {
+        component.transform.SetParent(null, false);
+    }
+    #endregion
+
+    #region animation clips
+    static void AddAnimationClips()
+    {
+        Animator.AddClip(typeof(PopupBaseAnimation), "open", 0.3f, "OnCompleteOpenAniamtion");
+        Animator.AddClip(typeof(PopupBaseAnimation), "close", 0.2f, "OnCompleteCloseAniamtion");
+        Animator.AddClip(typeof(UIPopupResultLevelClear), "open", 0.5f, "StartSizeUpRibbon", "MaxSizeRibbon");
+        Animator.AddClip(typeof(ControllerLetterItem), "Hide", 0.3f, "ShowHideParticle", "EndHideAnimation");
+        Animator.AddClip(typeof(UISceneResultThemeClear), null, 0.5f, "EndOpenAnmation", "StartResult");
+        Animator.AddClip(typeof(UISceneResultHiddenStage), null, 0.5f, "EndOpenAnimation", "StartResult");
+        Animator.AddClip(typeof(UIThemeClearCoin), null, 0.5f, "ShowCoinEffect");
+        Animator.AddClip(typeof(UIThemeClearThemeList), null, 0.5f, "SetCurrentGetThemeIcon", "OpenAnimationComplete");
+    }
+    #endregion
+}
