@@ -3,6 +3,7 @@
 // Host.FrameStep, as fast as it can) for them; the end of input quits.
 //   wait SECONDS  run the game for that much game time
 //   tap PATH      press the active, enabled, interactable Button whose object path ends with PATH
+//                 (PATH#N: the Nth such button)
 //   drag WORD     touch the letter-wheel letters of WORD one after another, then release
 //   back          the Escape key (Android back) for one frame
 //   show          print the screen as text
@@ -66,11 +67,13 @@ static class Program
     }
 
     #region tap
-    // the first match in drawing order (a longer path tells popups and screens apart)
+    // the first match in drawing order; PATH#N takes the Nth (show numbers paths that repeat)
     static void Tap(string path)
     {
-        Button button = Active<Button>().FirstOrDefault(b => b.interactable && EndsWith(Host.PathOf(b.gameObject), path));
-        if (button == null) { Console.WriteLine("error: no button " + path); return; }
+        int n = 1, hash = path.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n)) path = path.Substring(0, hash);
+        Button button = Active<Button>().Where(b => b.interactable && EndsWith(Host.PathOf(b.gameObject), path)).Skip(n - 1).FirstOrDefault();
+        if (button == null) { Console.WriteLine("error: no button " + path + (n > 1 ? "#" + n : "")); return; }
         // an exception in a listener is printed and the game goes on, as in Unity
         try { button.onClick.Invoke(); }
         catch (Exception e) { Debug.LogException(e); }
@@ -95,6 +98,7 @@ static class Program
             if (item == null) { Console.WriteLine("error: no letter " + letter + " on the wheel"); return; }
             chosen.Add(item);
         }
+        if (Camera.main == null) { Console.WriteLine("error: no camera"); return; }
         Vector3 screen = Vector3.zero;
         foreach (ControllerLetterItem item in chosen)
         {
@@ -109,11 +113,19 @@ static class Program
     #region show
     static void Show()
     {
+        Console.WriteLine("-- show");
         foreach (SceneBase scene in Active<SceneBase>()) Console.WriteLine("screen " + scene.GetType().Name);
         foreach (PopupBase popup in Active<PopupBase>()) Console.WriteLine("popup " + popup.GetType().Name);
-        foreach (Button button in Active<Button>()) Console.WriteLine("button " + Host.PathOf(button.gameObject));
+        var seen = new Dictionary<string, int>();
+        foreach (Button button in Active<Button>())
+        {
+            string path = Host.PathOf(button.gameObject);
+            seen[path] = seen.TryGetValue(path, out int n) ? n + 1 : 1;
+            Console.WriteLine("button " + path + (seen[path] > 1 ? "#" + seen[path] : ""));
+        }
         foreach (Text text in Active<Text>().Where(t => !string.IsNullOrEmpty(t.text)))
             Console.WriteLine("text " + text.name + ": " + text.text.Replace("\n", " / "));
+        foreach (var banner in GoogleMobileAds.Api.BannerView.Shown) Console.WriteLine(banner);
         foreach (AudioSource source in Active<AudioSource>().Where(s => s.isPlaying && s.loop && !s.mute))
             Console.WriteLine("music " + source.clip.name);
     }

@@ -52,7 +52,8 @@ public static class SceneContent
         {
             case "Scene/UISceneInGame":
                 UISceneInGame inGame = root.GetComponent<UISceneInGame>();
-                inGame.m_objEventCoinItem.AddComponent<UIEventCoinItem>();
+                inGame.m_objEventCoinItem = Host.Build(typeof(UIEventCoinItem), "m_objEventCoinItem");
+                inGame.m_objEventCoinItem.transform.SetParent(inGame.transform, false);
                 AddGameManager(inGame);
                 break;
 

@@ -62,7 +62,7 @@ namespace UnityEngine
 
     public enum SystemLanguage
     {
-        Korean, Japanese, French, Russian, Portuguese, German, Spanish, Thai, Italian, Indonesian,
-        Vietnamese, ChineseTraditional, ChineseSimplified, English, Unknown
+        Unknown, Korean, Japanese, French, Russian, Portuguese, German, Spanish, Thai, Italian, Indonesian,
+        Vietnamese, ChineseTraditional, ChineseSimplified, English
     }
 }

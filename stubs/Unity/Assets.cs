@@ -26,14 +26,12 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Rect textureRect { get { return rect; } }
-        public Vector2 pivot { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture != null ? texture.name : "" };
+            return new Sprite { rect = rect, name = texture != null ? texture.name : "" };
         }
 
         // a blank 100 x 100 sprite
@@ -47,6 +45,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length { get { return 1f; } }
+        internal float length { get { return 1f; } }     // a placeholder sounds for a second
     }
 }

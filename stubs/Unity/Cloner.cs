@@ -6,13 +6,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
     internal static class Cloner
     {
-        static readonly object Skip = new object();
-
         internal static Object Clone(Object original, Transform parent)
         {
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -52,72 +51,62 @@ namespace UnityEngine
         }
 
         #region fields
-        // fields of the game's scripts follow Unity's rule (public or [SerializeField]); the stand-in's
-        // own components keep all their state except what is marked [NonSerialized]
+        // fields of the game's scripts follow Unity's rule (public or [SerializeField], of a type Unity
+        // serializes); the stand-in's own components keep all such state except what is [NonSerialized]
         internal static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
             {
                 bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsNotSerialized || f.IsInitOnly && !engine) continue;
-                    if (engine || f.IsPublic || f.IsDefined(typeof(SerializeField), true)) yield return f;
-                }
+                    if (!f.IsNotSerialized && Serializable(f.FieldType)
+                        && (engine || !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))))
+                        yield return f;
             }
+        }
+
+        static bool Serializable(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
+            if (t.IsValueType) return true;
+            return !t.IsAbstract && !t.IsInterface && !typeof(Delegate).IsAssignableFrom(t)
+                && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         static void CopyFields(object source, object target, Dictionary<Object, Object> map)
         {
             foreach (FieldInfo f in SerializedFields(source.GetType()))
-            {
-                object v = CopyValue(f.GetValue(source), f.FieldType, map, 0);
-                if (v != Skip) f.SetValue(target, v);
-            }
+                f.SetValue(target, CopyValue(f.GetValue(source), map, 0));
         }
 
-        static object CopyValue(object v, Type type, Dictionary<Object, Object> map, int depth)
+        static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
         {
-            if (v == null) return null;
+            if (v == null || depth > 10) return null;
             if (v is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : o;
             Type t = v.GetType();
             if (t.IsValueType || v is string) return v;
-            if (depth > 7 || v is Delegate || t.IsArray && typeof(Delegate).IsAssignableFrom(t.GetElementType())
-                || t.IsGenericType && typeof(Delegate).IsAssignableFrom(t.GetGenericArguments()[0])) return Skip;
             if (t.IsArray)
             {
-                if (t.GetArrayRank() != 1) return Skip;
                 var a = (Array)v;
                 var na = Array.CreateInstance(t.GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++)
-                {
-                    object e = CopyValue(a.GetValue(i), t.GetElementType(), map, depth + 1);
-                    if (e != Skip) na.SetValue(e, i);
-                }
+                for (int i = 0; i < a.Length; i++) na.SetValue(CopyValue(a.GetValue(i), map, depth + 1), i);
                 return na;
             }
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            if (v is IList list)
             {
-                var list = (IList)Activator.CreateInstance(t);
-                foreach (object item in (IList)v)
-                {
-                    object e = CopyValue(item, t.GetGenericArguments()[0], map, depth + 1);
-                    list.Add(e == Skip ? null : e);
-                }
-                return list;
+                var nl = (IList)Activator.CreateInstance(t);
+                foreach (object item in list) nl.Add(CopyValue(item, map, depth + 1));
+                return nl;
             }
-            if (t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
-            {
-                object n = Activator.CreateInstance(t);
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    if (f.IsNotSerialized || f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
-                    object e = CopyValue(f.GetValue(v), f.FieldType, map, depth + 1);
-                    if (e != Skip) f.SetValue(n, e);
-                }
-                return n;
-            }
-            return Skip;
+            // a [Serializable] class: a new one with its serialized fields copied
+            object n = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsNotSerialized && !f.IsInitOnly && Serializable(f.FieldType) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                    f.SetValue(n, CopyValue(f.GetValue(v), map, depth + 1));
+            return n;
         }
         #endregion
     }

@@ -59,7 +59,7 @@ namespace UnityEngine
             if (routine == null) return null;
             if (!owner.gameObject.m_live || !owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
             return Run(owner, routine);

@@ -25,15 +25,19 @@ namespace UnityEngine
         static bool s_sceneLoading;
         static string s_nextScene;
         static List<Assembly> s_assemblies;
+        static bool s_initialized;
 
         #region driving
         // calls every [RuntimeInitializeOnLoadMethod] once, then loads the first scene
         public static void Boot(string firstScene)
         {
-            foreach (Assembly a in Assemblies())
-                foreach (Type t in a.GetTypes())
+            if (!s_initialized)
+            {
+                s_initialized = true;
+                foreach (Type t in Types())
                     foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         if (m.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute), false)) m.Invoke(null, null);
+            }
             LoadScene(firstScene);
         }
 
@@ -219,8 +223,9 @@ namespace UnityEngine
         }
         #endregion
 
-        // the game's assemblies (those built against the stand-in), loaded from the entry program's references
-        internal static IEnumerable<Assembly> Assemblies()
+        // the types of the game's assemblies (those built against the stand-in), loading the entry
+        // program's references first
+        internal static IEnumerable<Type> Types()
         {
             if (s_assemblies == null)
             {
@@ -229,10 +234,16 @@ namespace UnityEngine
                     foreach (AssemblyName n in entry.GetReferencedAssemblies())
                         try { Assembly.Load(n); } catch (Exception) { }
             }
-            Assembly stubs = typeof(Object).Assembly;
+            string stubs = typeof(Object).Assembly.GetName().Name;
             s_assemblies = AppDomain.CurrentDomain.GetAssemblies()
-                .Where(a => a == stubs || a.GetReferencedAssemblies().Any(n => n.Name == stubs.GetName().Name)).ToList();
-            return s_assemblies;
+                .Where(a => a.GetName().Name == stubs || a.GetReferencedAssemblies().Any(n => n.Name == stubs)).ToList();
+            foreach (Assembly a in s_assemblies)
+            {
+                Type[] types;
+                try { types = a.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (Type t in types) yield return t;
+            }
         }
     }
 }

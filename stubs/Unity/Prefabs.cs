@@ -37,10 +37,7 @@ namespace UnityEngine
         // a component type of the game (or the stand-in) by its name
         static Type FindType(string name)
         {
-            foreach (var a in Host.Assemblies())
-                foreach (Type t in a.GetTypes())
-                    if (t.Name == name && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) return t;
-            return null;
+            return Host.Types().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
         }
 
         // called between Host.BeginBuild and EndBuild

@@ -10,9 +10,10 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
 
+        // loaded once a path and type
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-        public static Object Load(string path, Type type)
+        static Object Load(string path, Type type)
         {
             string key = type.Name + ":" + path;
             if (s_loaded.TryGetValue(key, out Object found)) return found;

@@ -21,7 +21,7 @@ namespace UnityEngine
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (p == m_parent) return;
+            if (ReferenceEquals(p, m_parent)) return;
             Vector3 pos = position, scale = lossyScale;
             float rotZ = WorldRotationZ();
             bool wasActive = gameObject.activeInHierarchy;
