@@ -6,6 +6,7 @@
 //                 (PATH#N: the Nth such button)
 //   drag WORD     touch the letter-wheel letters of WORD one after another, then release
 //   back          the Escape key (Android back) for one frame
+//   pause         the app goes to the background and comes back (OnApplicationPause true, then false)
 //   show          print the screen as text
 //   quit          Application.Quit
 // Debug output and the URLs the game opens are printed as they come.
@@ -35,6 +36,7 @@ static class Program
                 case "tap": Tap(arg); break;
                 case "drag": Drag(arg); break;
                 case "back": Host.Key(KeyCode.Escape); Host.Frame(); break;
+                case "pause": Host.Pause(true); Host.Frame(); Host.Pause(false); Host.Frame(); break;
                 case "show": Show(); break;
                 case "quit": Application.Quit(); break;
                 default: Console.WriteLine("error: unknown command " + parts[0]); break;
@@ -125,6 +127,15 @@ static class Program
         }
         foreach (Text text in Active<Text>().Where(t => !string.IsNullOrEmpty(t.text)))
             Console.WriteLine("text " + text.name + ": " + text.text.Replace("\n", " / "));
+        // plain marks (a lock, a tick): active childless m_obj objects that hold nothing but a transform
+        foreach (GameObject mark in Objects().Where(g => g.activeInHierarchy && g.name.StartsWith("m_obj") && g.transform.childCount == 0 && g.GetComponents<Component>().Length == 1))
+            Console.WriteLine("mark " + Host.PathOf(mark));
+        // visible pictures with art of their own (theme icons and names, ad images, labels), not a field's placeholder
+        foreach (Image image in Active<Image>().Where(i => i.color.a > 0f && i.sprite.name != i.name && !i.sprite.name.StartsWith("m_")))
+            Console.WriteLine("image " + image.name + ": " + image.sprite.name);
+        // animations the game switches on (the idle hint's pulse, a heart); the m_anim of popups and letters always runs
+        foreach (Animator animator in Active<Animator>().Where(a => a.name != "m_anim"))
+            Console.WriteLine("animation " + Host.PathOf(animator.gameObject));
         foreach (var banner in GoogleMobileAds.Api.BannerView.Shown) Console.WriteLine(banner);
         foreach (AudioSource source in Active<AudioSource>().Where(s => s.isPlaying && s.loop && !s.mute))
             Console.WriteLine("music " + source.clip.name);

@@ -111,11 +111,12 @@ public class HiddenStageGameManager : BaseGameManager {
 	}
 
 	private IEnumerator AnswerEffect(string word, WORD_RESULT result) {
-		bool isEndGame = CheckEndGame();
-
 		m_controllerManager.WordResult( result );
 		m_monitorManager.WordResult( result );
 		yield return StartCoroutine( WaitPresentEffect(word, result) );
+
+		// After the word's boxes are opened, so the coins paid include their items.
+		bool isEndGame = CheckEndGame();
 
 		m_exclamationManager.ShowExclamation( result, m_wordManager.IsEnd() );
 

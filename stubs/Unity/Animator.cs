@@ -2,6 +2,7 @@
 // for each clip its trigger, length and animation events (AddClip). SetTrigger plays the clip, a clip
 // with no trigger plays each time the animator is enabled; after the clip's length of game time each
 // event is sent upwards from the animator's object. A disabled or inactive animator plays nothing.
+// An owner whose own object carries an animator has its clips played by that animator alone.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +23,7 @@ namespace UnityEngine
         static readonly List<(Animator animator, Clip clip, float at)> s_playing = new List<(Animator, Clip, float)>();
 
         // registers a clip for animators whose object or a parent carries a component of type owner
+        // (the nearest such object; its own animator, where it has one, takes the clip alone)
         public static void AddClip(Type owner, string trigger, float length, params string[] events)
         {
             s_clips.Add(new Clip { owner = owner, trigger = trigger, length = length, events = events });
@@ -51,7 +53,8 @@ namespace UnityEngine
         bool Owned(Type owner)
         {
             for (Transform t = transform; t != null; t = t.parent)
-                if (t.gameObject.GetComponent(owner) != null) return true;
+                if (t.gameObject.GetComponent(owner) != null)
+                    return t.gameObject.GetComponent<Animator>() == null || t == transform;
             return false;
         }
 
