@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.AudioSource: plays nothing but keeps what would be heard (the clip,
-// whether it plays, looping, volume, mute), so the player can name the music playing. A clip
+// whether it plays, looping, mute), so the player can name the music playing. A clip
 // plays for its length in game time unless it loops.
 namespace UnityEngine
 {
@@ -11,7 +11,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public float volume { get; set; } = 1f;
         public bool isPlaying
         {
             get

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Component: something attached to a GameObject; forwards the usual
-// GameObject calls.
+// Stand-in for UnityEngine.Component: something attached to a GameObject; forwards GetComponent
+// to it.
 namespace UnityEngine
 {
     public class Component : Object
@@ -11,12 +11,5 @@ namespace UnityEngine
         public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
 
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-
-        public void SendMessage(string methodName, object value = null) { m_gameObject.SendMessage(methodName, value); }
-        public void SendMessageUpwards(string methodName, object value = null) { m_gameObject.SendMessageUpwards(methodName, value); }
     }
 }

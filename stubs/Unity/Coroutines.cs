@@ -113,12 +113,6 @@ namespace UnityEngine
             End(co);
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in s_running.ToArray())
-                if (co.m_owner == owner && co.m_routine == routine) End(co);
-        }
-
         internal static void StopAll(MonoBehaviour owner)
         {
             foreach (Coroutine co in s_running.ToArray())

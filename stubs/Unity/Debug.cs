@@ -6,7 +6,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Host.Output("" + message); }
-        public static void LogWarning(object message) { Host.Output("Warning: " + message); }
         public static void LogError(object message) { Host.Output("Error: " + message); }
         public static void LogException(Exception exception) { Host.Output("Exception: " + exception); }
     }

@@ -14,7 +14,6 @@ namespace UnityEngine
         internal bool m_live;                 // false for prefab assets and objects still being built
         internal bool m_dontDestroyOnLoad;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -56,7 +55,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public T[] GetComponents<T>() { return m_components.Where(c => c is T && !c.m_destroyed).Cast<T>().ToArray(); }
 
-        public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         // this object's and its children's, active ones only unless includeInactive
         public T[] GetComponentsInChildren<T>(bool includeInactive)

@@ -34,5 +34,5 @@ namespace UnityEngine
         internal static void EndFrame() { s_keys.Clear(); }
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Random: Range (int: upper bound exclusive; float: inclusive) and value.
+// Stand-in for UnityEngine.Random: Range (int: upper bound exclusive; float: inclusive).
 namespace UnityEngine
 {
     public static class Random
@@ -15,7 +15,5 @@ namespace UnityEngine
         {
             return min + (float)s_random.NextDouble() * (max - min);
         }
-
-        public static float value { get { return (float)s_random.NextDouble(); } }
     }
 }

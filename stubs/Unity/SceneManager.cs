@@ -10,7 +10,7 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
     }
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {
@@ -18,7 +18,6 @@ namespace UnityEngine.SceneManagement
         static Scene s_active;
 
         public static void LoadScene(string sceneName) { Host.RequestScene(sceneName); }
-        public static Scene GetActiveScene() { return s_active; }
 
         internal static void Loaded(string sceneName)
         {

@@ -38,7 +38,6 @@ namespace UnityEngine
             if (wasActive != gameObject.activeInHierarchy) Lifecycle.Refresh(gameObject);
         }
 
-        public int GetSiblingIndex() { return m_parent != null ? m_parent.m_children.IndexOf(this) : 0; }
         public void SetSiblingIndex(int index)
         {
             if (m_parent == null) return;
@@ -48,17 +47,6 @@ namespace UnityEngine
         }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-            {
-                t = t.m_children.Find(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
         #endregion
 
         #region local values

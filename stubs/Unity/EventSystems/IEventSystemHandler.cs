@@ -1,20 +1,18 @@
-// Stand-in for the drag handler interfaces of UnityEngine.EventSystems.
+// Stand-in for the drag handler interfaces of UnityEngine.EventSystems (markers here: no event
+// system sends drags, so they declare no methods).
 namespace UnityEngine.EventSystems
 {
     public interface IEventSystemHandler { }
 
     public interface IBeginDragHandler : IEventSystemHandler
     {
-        void OnBeginDrag(PointerEventData eventData);
     }
 
     public interface IDragHandler : IEventSystemHandler
     {
-        void OnDrag(PointerEventData eventData);
     }
 
     public interface IEndDragHandler : IEventSystemHandler
     {
-        void OnEndDrag(PointerEventData eventData);
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.Events.UnityEvent / UnityEvent<T0>: a list of listeners called in the
-// order they were added. Invoke calls the listeners present when it starts.
+// Stand-in for UnityEngine.Events.UnityEvent: a list of listeners called in the order they were
+// added. Invoke calls the listeners present when it starts. UnityEvent<T0> is only the base the
+// game's typed events derive from (nothing adds to or invokes them).
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -21,16 +22,5 @@ namespace UnityEngine.Events
 
     public abstract class UnityEvent<T0>
     {
-        readonly List<UnityAction<T0>> m_listeners = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call) { m_listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_listeners.RemoveAll(l => l == call); }
-        public void RemoveAllListeners() { m_listeners.Clear(); }
-
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> call in m_listeners.ToArray())
-                call(arg0);
-        }
     }
 }
