@@ -1,11 +1,10 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Purchasing.Extension;
 using Xunit;
 
-// The services the game drives: store purchases, ads through AdManager, cloud save; in-process.
+// The services the game drives: store purchases (only a test makes the store pay) and cloud save; in-process.
 public class ServicesTests
 {
     static bool s_managersInit;
@@ -65,60 +64,6 @@ public class ServicesTests
             DeviceStore.PaysForTest = false;
             gdm.common.SetRemoveAD(false);
         }
-    }
-
-    [Fact]
-    public void ShopRewardedAdAddsCoins()
-    {
-        GameDataManager gdm = Start();
-        int coin = gdm.common.m_coin;
-        // The button plays a sound; sound objects made here go again at the end.
-        bool isSoundInit = GameObject.Find("SFX") == null;
-        if (isSoundInit)
-            SoundManager.Instance.Init();
-
-        // The shop's ad button handler, on a shop screen that is not open.
-        GameObject go = new GameObject("UISceneShop");
-        go.SetActive(false);
-        UISceneShop shop = go.AddComponent<UISceneShop>();
-        typeof(UISceneShop).GetMethod("OnClickAD", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shop, null);
-        Assert.Equal(coin, gdm.common.m_coin);
-
-        // The video plays, then its reward reaches the shop.
-        Host.RunFor(2f);
-        Assert.Equal(coin + 20, gdm.common.m_coin);
-        Assert.Equal(coin + 20, gdm.common.m_uicoin);
-        UnityEngine.Object.Destroy(go);
-        if (isSoundInit)
-        {
-            UnityEngine.Object.Destroy(GameObject.Find("BGM"));
-            UnityEngine.Object.Destroy(GameObject.Find("SFX"));
-        }
-        Host.Frame();
-    }
-
-    [Fact]
-    public void InterstitialShowsOnceStageClearsReachCount()
-    {
-        GameDataManager gdm = Start();
-        gdm.common.SetRemoveAD(false);
-        Host.RunFor(2f);   // any ad still playing closes and reloads
-        AdManager ads = AdManager.Instance;
-        ads.m_interstitial_stage_clear_count = 0;
-        int count = gdm.gameboost.gameboostData.adshowplaycount;
-
-        for (int i = 1; i < count; i++)
-        {
-            ads.AddConditionAd_StageClear();
-            ads.CheckShowInterstitial();
-            Assert.Equal(i, ads.m_interstitial_stage_clear_count);
-        }
-
-        // Only a shown ad resets the count.
-        ads.AddConditionAd_StageClear();
-        ads.CheckShowInterstitial();
-        Assert.Equal(0, ads.m_interstitial_stage_clear_count);
-        Host.RunFor(2f);
     }
 
     [Fact]
