@@ -7,21 +7,6 @@ public class DailyCollectTests
 {
     static readonly string[] Start = { "wait 8", "tap m_btnStart", "wait 3" };
 
-    // Tutorials done, 100 coins, the given level being played; extra is more of the save.
-    static string Dir(int level, string extra = "")
-    {
-        string dir = GameSession.NewDataDir();
-        File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"TUTORIAL_LEVEL\":\"5\"}");
-        File.WriteAllText(Path.Combine(dir, "SaveData.json"), "{" + extra + "\"common\":{\"m_commonData\":{\"coin\":100,\"refreshTime\":\"2999-01-01T00:00:00\"}},"
-            + "\"theme\":{\"listLevelData\":[{\"themeIndex\":1,\"levelIndex\":" + level + ",\"isPlay\":true}]}}");
-        return dir;
-    }
-
-    static string[] Shows(string output)
-    {
-        return output.Split("-- show").Skip(1).ToArray();
-    }
-
     static string Save(string dir)
     {
         return File.ReadAllText(Path.Combine(dir, "SaveData.json")).Replace(" ", "").Replace("\n", "").Replace("\r", "");
@@ -30,8 +15,8 @@ public class DailyCollectTests
     [Fact]
     public void DailyMissionClearPaysItsCoinsOnceAndTheListMarksItCleared()
     {
-        string dir = Dir(1);
-        string[] shows = Shows(GameSession.Run(dir, Start.Concat(new[] { "tap m_btnLevel#2", "wait 3", "tap m_btnDaily", "wait 2", "show",
+        string dir = GameSession.SaveAt(1, 1);
+        string[] shows = GameSession.Shows(GameSession.Run(dir, Start.Concat(new[] { "tap m_btnLevel#2", "wait 3", "tap m_btnDaily", "wait 2", "show",
             "tap m_btnDailyMission", "wait 3", "drag CHAIR", "wait 2", "drag HAIR", "wait 2", "drag ARCH", "wait 2", "drag RICH", "wait 2", "drag CAR", "wait 5", "show",
             "tap m_btnOK", "wait 5", "tap m_btnDailyMission", "wait 2", "show", "quit" }).ToArray()));
 
@@ -50,7 +35,7 @@ public class DailyCollectTests
     [Fact]
     public void LeavingAMissionAsksFirstAndTheListLeadsBackToTheLevel()
     {
-        string[] shows = Shows(GameSession.Run(Dir(1), Start.Concat(new[] { "tap m_btnLevel#2", "wait 3", "tap m_btnDaily", "wait 2",
+        string[] shows = GameSession.Shows(GameSession.Run(GameSession.SaveAt(1, 1), Start.Concat(new[] { "tap m_btnLevel#2", "wait 3", "tap m_btnDaily", "wait 2",
             "tap m_btnDailyMission#2", "wait 3", "show", "tap m_btnExit", "wait 1", "show", "tap m_btnNo", "wait 1", "show",
             "back", "wait 1", "tap m_btnYes", "wait 1", "show", "tap UITopPanel/m_btnBack", "wait 2", "show" }).ToArray()));
 
@@ -72,8 +57,9 @@ public class DailyCollectTests
     [Fact]
     public void TenthExtraWordLetsTheCollectionPayAndItsPagesListTheWords()
     {
-        string dir = Dir(2, "\"collect\":{\"listCollectData\":[{\"type\":1,\"collectCount\":9,\"rewardCount\":10}]},");
-        string[] shows = Shows(GameSession.Run(dir, Start.Concat(new[] { "tap m_btnLevel#3", "wait 3", "drag ETA", "wait 3",
+        string dir = GameSession.SaveAt(1, 2), file = Path.Combine(dir, "SaveData.json");
+        File.WriteAllText(file, "{\"collect\":{\"listCollectData\":[{\"type\":1,\"collectCount\":9,\"rewardCount\":10}]}," + File.ReadAllText(file).Substring(1));
+        string[] shows = GameSession.Shows(GameSession.Run(dir, Start.Concat(new[] { "tap m_btnLevel#3", "wait 3", "drag ETA", "wait 3",
             "tap m_btnCollect", "wait 2", "show", "tap m_wordExtra/m_objReward/m_btnGetCoin", "wait 3", "show",
             "tap m_wordExtra/m_btnInfo", "wait 1", "show", "tap m_btnNext", "wait 1", "show", "quit" }).ToArray()));
 

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 
 /// <summary>
 /// Starts the built player as a user does (dotnet player.dll, which loads scene Init), types the
@@ -38,10 +39,37 @@ public static class GameSession
         }
     }
 
-    /// <summary>What the last `show` printed.</summary>
-    public static string LastShow(string output)
+    /// <summary>What each `show` printed, in order.</summary>
+    public static string[] Shows(string output)
     {
-        int at = output.LastIndexOf("-- show", StringComparison.Ordinal);
-        return at < 0 ? "" : output.Substring(at);
+        return output.Split("-- show").Skip(1).ToArray();
+    }
+
+    /// <summary>
+    /// A save folder where the themes before `theme` are cleared with all their levels (the level counts
+    /// of the game's theme table; a hidden stage stays unplayed), the levels of `theme` before `level`
+    /// too, `level` is being played, the tutorials are done and today's gift is taken.
+    /// </summary>
+    public static string SaveAt(int theme, int level, int coin = 100)
+    {
+        string dir = NewDataDir();
+        JArray table = JArray.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Table", "Theme.json")));
+        var themes = new JArray();
+        var levels = new JArray();
+        for (int t = 1; t <= theme; t++)
+        {
+            themes.Add(new JObject { ["index"] = t, ["isOpen"] = true, ["isClear"] = t < theme });
+            int last = t < theme ? (int)table[t - 1]["level"] - Math.Sign((int)table[t - 1]["bonuslevel"]) : level;
+            for (int l = 1; l <= last; l++)
+                levels.Add(new JObject { ["themeIndex"] = t, ["levelIndex"] = l, ["isClear"] = t < theme || l < level, ["isPlay"] = t == theme && l == level });
+        }
+        var save = new JObject
+        {
+            ["common"] = new JObject { ["m_commonData"] = new JObject { ["coin"] = coin, ["refreshTime"] = "2999-01-01T00:00:00" } },
+            ["theme"] = new JObject { ["listThemeData"] = themes, ["listLevelData"] = levels },
+        };
+        File.WriteAllText(Path.Combine(dir, "SaveData.json"), save.ToString());
+        File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"TUTORIAL_LEVEL\":\"5\"}");
+        return dir;
     }
 }

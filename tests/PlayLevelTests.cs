@@ -1,9 +1,6 @@
-using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -11,33 +8,6 @@ using Xunit;
 // the level clear with its interstitial every few clears.
 public class PlayLevelTests
 {
-    static readonly int[] s_levelCount = { 0, 4, 4, 3, 4, 3, 3, 4, 3, 3, 3 };
-
-    // A save where the themes before `theme` are cleared, its levels before `level` too, `level` is
-    // being played, the tutorials are done and today's gift is taken.
-    static string SaveAt(int theme, int level, int coin)
-    {
-        string dir = GameSession.NewDataDir();
-        var themes = new List<object>();
-        var levels = new List<object>();
-        for (int t = 1; t <= theme; t++)
-        {
-            themes.Add(new { index = t, isOpen = true, isClear = t < theme });
-            for (int l = 1; l < (t < theme ? s_levelCount[t] + 1 : level); l++)
-                levels.Add(new { themeIndex = t, levelIndex = l, isClear = true, isPlay = false });
-        }
-        levels.Add(new { themeIndex = theme, levelIndex = level, isClear = false, isPlay = true });
-        var save = new { common = new { m_commonData = new { coin, refreshTime = DateTime.Today } }, theme = new { listThemeData = themes, listLevelData = levels } };
-        File.WriteAllText(Path.Combine(dir, "SaveData.json"), JsonConvert.SerializeObject(save));
-        File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"TUTORIAL_LEVEL\":\"5\"}");
-        return dir;
-    }
-
-    static string[] Shows(string output)
-    {
-        return output.Split("-- show").Skip(1).ToArray();
-    }
-
     static int Count(string show, string line)
     {
         return Regex.Matches(show, Regex.Escape(line)).Count;
@@ -53,8 +23,8 @@ public class PlayLevelTests
     public void ThemeListShowsClearedPlayingAndLockedThemesAndStartsOnlyAPlayableLevel()
     {
         // Theme 3 is played: its list opens with level 1 playing (the ad sits above it) and 2, 3 unsolved.
-        string dir = SaveAt(3, 1, 100);
-        string[] shows = Shows(GameSession.Run(dir, "wait 10", "tap m_btnStart", "wait 3", "show",
+        string dir = GameSession.SaveAt(3, 1);
+        string[] shows = GameSession.Shows(GameSession.Run(dir, "wait 10", "tap m_btnStart", "wait 3", "show",
             "tap m_btnLevel#3", "wait 1", "tap m_btnTheme#3", "wait 1", "show", "tap m_btnLevel#1", "wait 1", "show",
             "tap UITopPanel/m_btnBack", "wait 1", "tap m_btnStart", "wait 3", "tap m_btnLevel#2", "wait 3", "show"));
         Assert.Contains("screen UISceneThemeList", shows[0]);
@@ -80,8 +50,8 @@ public class PlayLevelTests
     public void TracedWordsFillTheBoardAreCollectedAndMissAndRepeatAreToldApart()
     {
         // 3-2 MEAT: answers TEAM, MATE, MEAT, EAT; extra TAME; event ATE.
-        string dir = SaveAt(3, 2, 100);
-        string[] shows = Shows(GameSession.Run(dir, "wait 10", "tap m_btnStart", "wait 3", "tap m_btnLevel#3", "wait 3", "show",
+        string dir = GameSession.SaveAt(3, 2);
+        string[] shows = GameSession.Shows(GameSession.Run(dir, "wait 10", "tap m_btnStart", "wait 3", "tap m_btnLevel#3", "wait 3", "show",
             "drag TEAM", "wait 3", "show", "drag TAME", "wait 0.3", "show", "wait 3", "drag ATE", "wait 3",
             "drag TMAE", "wait 0.3", "show", "wait 3", "drag TAME", "wait 0.3", "show", "wait 3", "quit"));
         Assert.Equal(4, Count(shows[0], "text m_textLetter:"));     // the wheel only
@@ -102,8 +72,8 @@ public class PlayLevelTests
     public void AWordThatCrossesNoOtherPaysAStarCoinALetter()
     {
         // 2-4 BEAR: ERA crosses no other answer; BEAR does.
-        string dir = SaveAt(2, 4, 100);
-        string[] shows = Shows(GameSession.Run(dir, "wait 10", "tap m_btnStart", "wait 3", "tap m_btnLevel#5", "wait 3", "show",
+        string dir = GameSession.SaveAt(2, 4);
+        string[] shows = GameSession.Shows(GameSession.Run(dir, "wait 10", "tap m_btnStart", "wait 3", "tap m_btnLevel#5", "wait 3", "show",
             "drag BEAR", "wait 5", "show", "drag ERA", "wait 5", "show"));
         Assert.Equal(3, Count(shows[0], "m_transRootStar/star_"));
         Assert.Contains("text m_textCoin: 100", shows[1]);
@@ -115,8 +85,8 @@ public class PlayLevelTests
     public void HintCostsTwentyCoinsOrOpensTheShopShuffleKeepsTheLettersAndIdleShowsTheHint()
     {
         // 5-1 HEART with 30 coins: one hint, then too few.
-        string dir = SaveAt(5, 1, 30);
-        string[] shows = Shows(GameSession.Run(dir, "wait 10", "tap m_btnStart", "wait 3", "tap m_btnLevel#2", "wait 3", "show",
+        string dir = GameSession.SaveAt(5, 1, 30);
+        string[] shows = GameSession.Shows(GameSession.Run(dir, "wait 10", "tap m_btnStart", "wait 3", "tap m_btnLevel#2", "wait 3", "show",
             "tap m_btnHint", "wait 2", "show", "tap m_btnShuffle", "wait 2", "show", "tap m_btnShuffle", "wait 2", "show",
             "tap m_btnShuffle", "wait 2", "show", "wait 10", "show", "tap m_btnHint", "wait 1", "show"));
         Assert.Contains("text m_textCoin: 30", shows[0]);
@@ -138,12 +108,12 @@ public class PlayLevelTests
     public void LevelClearOpensThePopupAndNextLevelWithAnInterstitialEveryThirdClear()
     {
         // Theme 2 levels 1 to 3 (adshowplaycount is 3).
-        string dir = SaveAt(2, 1, 100);
+        string dir = GameSession.SaveAt(2, 1);
         string output = GameSession.Run(dir, "wait 10", "tap m_btnStart", "wait 3", "tap m_btnLevel#2", "wait 3",
             "drag STAR", "wait 3", "drag RAT", "wait 3", "drag ART", "wait 3", "drag TAR", "wait 8", "show", "tap m_btnNext", "wait 3", "show",
             "drag STOP", "wait 3", "drag POT", "wait 3", "drag TOP", "wait 3", "drag SPOT", "wait 8", "tap m_btnNext", "wait 3",
             "drag LIME", "wait 3", "drag MILE", "wait 3", "drag LIE", "wait 8", "show", "tap m_btnNext", "wait 3", "show");
-        string[] shows = Shows(output);
+        string[] shows = GameSession.Shows(output);
         Assert.Contains("popup UIPopupResultLevelClear", shows[0]);
         Assert.Contains("text m_textReslut: LEVEL 1/4 COMPLETED", shows[0]);
         Assert.DoesNotContain("popup", shows[1]);

@@ -7,11 +7,6 @@ public class ShopOptionsTests
 {
     static readonly string[] Lobby = { "wait 8", "tap m_btnOK", "wait 3" };
 
-    static string[] Shows(string output)
-    {
-        return output.Split("-- show").Skip(1).ToArray();
-    }
-
     static int Coins(string show)
     {
         return int.Parse(Regex.Match(show, @"text m_textCoin: (\d+)").Groups[1].Value);
@@ -25,7 +20,7 @@ public class ShopOptionsTests
             "tap UITopPanel/m_btnCoin", "wait 1", "tap UIShopItem/m_btnItem#3", "tap UIShopItem/m_btnItem#6",
             "tap m_btnAD", "wait 3", "tap UITopPanel/m_btnBack", "wait 1", "show",
             "back", "wait 2", "tap m_btnMoreGame", "show", "tap m_btnNo", "wait 1", "back", "wait 2", "tap m_btnYes", "show" }).ToArray());
-        string[] shows = Shows(output);
+        string[] shows = GameSession.Shows(output);
 
         Assert.Equal(2, Regex.Matches(output, @"declined \(unpaid\)").Count);
         Assert.Contains("screen UISceneLobby", shows[1]);
@@ -34,7 +29,7 @@ public class ShopOptionsTests
         Assert.Contains("URL: " + BaseData.androidCompany_url, output);
         Assert.Equal(3, shows.Length);   // Yes stopped the game before the last show
 
-        string again = GameSession.LastShow(GameSession.Run(dir, "wait 8", "show"));
+        string again = GameSession.Shows(GameSession.Run(dir, "wait 8", "show")).Last();
         Assert.Equal(Coins(shows[1]), Coins(again));
     }
 
@@ -46,7 +41,7 @@ public class ShopOptionsTests
             "tap m_itemSign/m_btnClick", "tap m_btnSave", "wait 2", "show", "tap m_btnOK", "wait 1",
             "tap m_btnLoad", "wait 2", "tap m_btnYes", "wait 1", "show", "tap m_btnOK", "wait 1", "back", "wait 1",
             "tap m_btnAchievement", "wait 1" }).ToArray());
-        string[] shows = Shows(output);
+        string[] shows = GameSession.Shows(output);
 
         Assert.DoesNotContain("music ", shows[0]);
         Assert.Contains("text m_textSelectLanguage: Français", shows[0]);

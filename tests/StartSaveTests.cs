@@ -10,11 +10,6 @@ using Xunit;
 // and the ad-config download that can't reach its host.
 public class StartSaveTests
 {
-    static string[] Shows(string output)
-    {
-        return output.Split("-- show").Skip(1).ToArray();
-    }
-
     static JObject Save(string dir)
     {
         return JObject.Parse(File.ReadAllText(Path.Combine(dir, "SaveData.json")));
@@ -31,7 +26,7 @@ public class StartSaveTests
     public void StartShowsLogoLoadingThenLobbyWithClearedOverTotalThemes()
     {
         string dir = GameSession.NewDataDir();
-        string[] shows = Shows(GameSession.Run(dir, "wait 1", "show", "wait 1.7", "show", "wait 3", "show"));
+        string[] shows = GameSession.Shows(GameSession.Run(dir, "wait 1", "show", "wait 1.7", "show", "wait 3", "show"));
         Assert.Contains("image m_imgLogo: Logo", shows[0]);
         Assert.DoesNotContain("screen", shows[0]);
         Assert.Contains("screen UISceneLoading", shows[1]);
@@ -52,14 +47,14 @@ public class StartSaveTests
         });
         string output = GameSession.Run(dir, "wait 5", "show");
         Assert.DoesNotContain("Exception", output);
-        Assert.Contains("text m_textProgress: 1/10", GameSession.LastShow(output));
+        Assert.Contains("text m_textProgress: 1/10", GameSession.Shows(output).Last());
     }
 
     [Fact]
     public void DailyGiftComesOnANewDayOnlyAndItsCoinsFlyToTheCounter()
     {
         string dir = GameSession.NewDataDir();
-        string[] shows = Shows(GameSession.Run(dir, "wait 5", "show", "tap m_btnOK", "wait 3", "show"));
+        string[] shows = GameSession.Shows(GameSession.Run(dir, "wait 5", "show", "tap m_btnOK", "wait 3", "show"));
         Assert.Contains("popup UIPopupDailyGift", shows[0]);
         Assert.Contains("text m_textCoin: 0", shows[0]);
         int gift = int.Parse(Regex.Match(shows[0], @"m_textReward: (\d+) COINS").Groups[1].Value);
@@ -68,13 +63,13 @@ public class StartSaveTests
         Assert.Equal(gift, (int)Save(dir)["common"]["m_commonData"]["coin"]);
 
         // the same day: no gift
-        string same = GameSession.LastShow(GameSession.Run(dir, "wait 5", "show"));
+        string same = GameSession.Shows(GameSession.Run(dir, "wait 5", "show")).Last();
         Assert.DoesNotContain("UIPopupDailyGift", same);
         Assert.Contains("text m_textCoin: " + gift, same);
 
         // the saved refresh time moved back a day: a new gift
         Edit(dir, save => save["common"]["m_commonData"]["refreshTime"] = DateTime.Today.AddDays(-1));
-        shows = Shows(GameSession.Run(dir, "wait 5", "show", "tap m_btnOK", "wait 3", "show"));
+        shows = GameSession.Shows(GameSession.Run(dir, "wait 5", "show", "tap m_btnOK", "wait 3", "show"));
         Assert.Contains("popup UIPopupDailyGift", shows[0]);
         int second = int.Parse(Regex.Match(shows[0], @"m_textReward: (\d+) COINS").Groups[1].Value);
         Assert.Contains("text m_textCoin: " + (gift + second), shows[1]);
@@ -89,7 +84,7 @@ public class StartSaveTests
         int coins = (int)Save(dir)["common"]["m_commonData"]["coin"];
         Assert.True(coins > 0);
 
-        string[] shows = Shows(GameSession.Run(dir, "wait 5", "show", "tap m_btnStart", "wait 1", "tap m_btnLevel#2", "wait 3", "show"));
+        string[] shows = GameSession.Shows(GameSession.Run(dir, "wait 5", "show", "tap m_btnStart", "wait 1", "tap m_btnLevel#2", "wait 3", "show"));
         Assert.Contains("text m_textCoin: " + coins, shows[0]);
         // HOW's three tiles show their letters beside the wheel's three
         Assert.Contains("text m_textLevel: 1/4", shows[1]);
@@ -128,7 +123,7 @@ public class StartSaveTests
     {
         string output = GameSession.Run(GameSession.NewDataDir(), "wait 5", "tap m_btnOK", "wait 3", "tap m_btnStart", "wait 1",
             "show", "tap m_btnLevel", "wait 1");
-        Assert.Contains("image m_imgAD: inhouse_01", GameSession.LastShow(output));
+        Assert.Contains("image m_imgAD: inhouse_01", GameSession.Shows(output).Last());
         Assert.Contains("URL: https://play.google.com/store/apps/details?id=com.example.wordgame2", output);
         Assert.DoesNotContain("Exception", output);
     }

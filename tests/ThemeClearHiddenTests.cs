@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -13,35 +12,6 @@ public class ThemeClearHiddenTests
     static readonly string[] ClearTheme4 = { "tap m_btnLevel#4", "wait 3", "drag RIDE", "wait 2", "drag DIRE", "wait 2", "drag RID", "wait 2", "drag DIE", "wait 4" };
     static readonly string[] ToHiddenStage = { "wait 3", "tap m_btnNextTheme", "wait 2", "tap m_btnContinue", "wait 5" };
 
-    // Themes before `theme` cleared, its levels before its last one too, which is being played;
-    // tutorials done, today's gift taken, 100 coins.
-    static string SaveAt(int theme, int last)
-    {
-        string dir = GameSession.NewDataDir();
-        var themes = new JArray();
-        var levels = new JArray();
-        int[] count = { 0, 4, 4, 3, 3 };
-        for (int t = 1; t <= theme; t++)
-        {
-            themes.Add(new JObject { ["index"] = t, ["isOpen"] = true, ["isClear"] = t < theme });
-            for (int l = 1; l <= (t < theme ? count[t] : last); l++)
-                levels.Add(new JObject { ["themeIndex"] = t, ["levelIndex"] = l, ["isClear"] = t < theme || l < last, ["isPlay"] = t == theme && l == last });
-        }
-        var save = new JObject
-        {
-            ["common"] = new JObject { ["m_commonData"] = new JObject { ["coin"] = 100, ["refreshTime"] = "2999-01-01T00:00:00" } },
-            ["theme"] = new JObject { ["listThemeData"] = themes, ["listLevelData"] = levels },
-        };
-        File.WriteAllText(Path.Combine(dir, "SaveData.json"), save.ToString());
-        File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"TUTORIAL_LEVEL\":\"5\"}");
-        return dir;
-    }
-
-    static string[] Shows(string output)
-    {
-        return output.Split("-- show").Skip(1).ToArray();
-    }
-
     static int Coins(string dir)
     {
         return (int)JObject.Parse(File.ReadAllText(Path.Combine(dir, "SaveData.json")))["common"]["m_commonData"]["coin"];
@@ -50,8 +20,8 @@ public class ThemeClearHiddenTests
     [Fact]
     public void FirstThemeClearPays50ThenTheCollectionPagesThenTheHiddenStageWhichCanBeGivenUp()
     {
-        string dir = SaveAt(4, 3);
-        string[] shows = Shows(GameSession.Run(dir, Start.Concat(ClearTheme4).Concat(new[] { "show", "wait 5", "show",
+        string dir = GameSession.SaveAt(4, 3);
+        string[] shows = GameSession.Shows(GameSession.Run(dir, Start.Concat(ClearTheme4).Concat(new[] { "show", "wait 5", "show",
             "tap m_btnNextList", "wait 1", "show", "tap m_btnPrevList", "wait 1" }).Concat(ToHiddenStage).Concat(new[] {
             "tap m_btnGiveup", "wait 1", "show", "tap m_btnNo", "wait 1", "show", "tap m_btnGiveup", "wait 1", "tap m_btnYes", "wait 4", "show", "quit" }).ToArray()));
 
@@ -79,9 +49,9 @@ public class ThemeClearHiddenTests
     [Fact]
     public void ReplayingAClearedThemesLastLevelSaysAlreadyCompletedAndPaysNothing()
     {
-        string dir = SaveAt(5, 1);
+        string dir = GameSession.SaveAt(5, 1);
         // Theme 4 is the third row in view; its list opens with its three solved levels.
-        string[] shows = Shows(GameSession.Run(dir, Start.Concat(new[] { "tap m_btnTheme#3", "wait 3", "tap m_btnLevel#3", "wait 3" })
+        string[] shows = GameSession.Shows(GameSession.Run(dir, Start.Concat(new[] { "tap m_btnTheme#3", "wait 3", "tap m_btnLevel#3", "wait 3" })
             .Concat(ClearTheme4.Skip(2)).Concat(new[] { "show", "tap m_btnNext", "wait 2", "show", "quit" }).ToArray()));
 
         Assert.Contains("text m_textExplain: Already Completed!", shows[0]);
@@ -96,11 +66,11 @@ public class ThemeClearHiddenTests
         // The boxes lie at random: a few stages make it likely that the last word opens one.
         for (int run = 0; run < 10; run++)
         {
-            string dir = SaveAt(4, 3);
+            string dir = GameSession.SaveAt(4, 3);
             string output = GameSession.Run(dir, Start.Concat(ClearTheme4).Concat(ToHiddenStage).Concat(new[] {
                 "drag SNOW", "wait 3", "drag OWNS", "wait 3", "drag NOW", "wait 3", "drag WON", "wait 3", "drag SON", "wait 3", "drag SOWN", "wait 8", "show",
                 "tap m_btnNext", "wait 4", "show", "tap m_btnLater", "wait 2", "show", "quit" }).ToArray());
-            string[] shows = Shows(output);
+            string[] shows = GameSession.Shows(output);
 
             Assert.Contains("screen UISceneResultHiddenStage", shows[0]);
             int[] rows = Regex.Matches(shows[0], @"m_textItemCount: x(\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -8,27 +7,15 @@ public class TutorialPauseTests
 {
     static readonly string[] Start = { "wait 8", "tap m_btnOK", "wait 3", "tap m_btnStart", "wait 3", "tap m_btnLevel#2" };
 
-    // Theme 1 cleared, theme 2 open and its level 1 being played.
-    const string Theme2Save = @"{""common"":{""m_commonData"":{""coin"":100,""refreshTime"":""2999-01-01T00:00:00""}},
-        ""theme"":{""listThemeData"":[{""index"":1,""isOpen"":true,""isClear"":true},{""index"":2,""isOpen"":true}],
-        ""listLevelData"":[{""themeIndex"":1,""levelIndex"":1,""isClear"":true},{""themeIndex"":1,""levelIndex"":2,""isClear"":true},
-        {""themeIndex"":1,""levelIndex"":3,""isClear"":true},{""themeIndex"":1,""levelIndex"":4,""isClear"":true},
-        {""themeIndex"":2,""levelIndex"":1,""isPlay"":true}]}}";
-
-    static string[] Shows(string output)
-    {
-        return output.Split("-- show").Skip(1).ToArray();
-    }
-
     static int Letters(string show)
     {
         return show.Split('\n').Count(line => line.StartsWith("text m_textLetter"));
     }
 
+    // Theme 1 cleared, theme 2's level 1 being played, the tutorials up to the given one done.
     static string Theme2Dir(int tutorialCleared)
     {
-        string dir = GameSession.NewDataDir();
-        File.WriteAllText(Path.Combine(dir, "SaveData.json"), Theme2Save);
+        string dir = GameSession.SaveAt(2, 1);
         File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"TUTORIAL_LEVEL\":\"" + tutorialCleared + "\"}");
         return dir;
     }
@@ -37,7 +24,7 @@ public class TutorialPauseTests
     public void TutorialOneTakesOnlyHowThenWhoAndTutorialTwoEndsOnOK()
     {
         string dir = GameSession.NewDataDir();
-        string[] shows = Shows(GameSession.Run(dir, Start.Concat(new[] { "wait 5",
+        string[] shows = GameSession.Shows(GameSession.Run(dir, Start.Concat(new[] { "wait 5",
             "drag WHO", "wait 3", "show", "drag HOW", "wait 3", "show", "drag WHO", "wait 6", "show",
             "tap m_btnNext", "wait 5", "show", "tap Tutorial002/m_objExplain/m_btnOK", "wait 1", "show" }).ToArray()));
 
@@ -60,9 +47,9 @@ public class TutorialPauseTests
     public void TutorialThreeExplainsAfterTheStartAndDoesNotComeBackOnceCleared()
     {
         string dir = Theme2Dir(2);
-        string[] shows = Shows(GameSession.Run(dir, Start.Concat(new[] {
+        string[] shows = GameSession.Shows(GameSession.Run(dir, Start.Concat(new[] {
             "wait 0.3", "show", "wait 3", "show", "tap Tutorial003/m_objExplain/m_btnOK", "wait 1", "quit" }).ToArray()));
-        string again = GameSession.LastShow(GameSession.Run(dir, Start.Concat(new[] { "wait 4", "show" }).ToArray()));
+        string again = GameSession.Shows(GameSession.Run(dir, Start.Concat(new[] { "wait 4", "show" }).ToArray())).Last();
 
         Assert.DoesNotContain("Tutorial003", shows[0]);
         Assert.DoesNotContain("m_textExplain", shows[0]);
@@ -76,7 +63,7 @@ public class TutorialPauseTests
     [Fact]
     public void PausePopupContinuesOrLeavesAndTheOptionsReturnToTheLevel()
     {
-        string[] shows = Shows(GameSession.Run(Theme2Dir(5), Start.Concat(new[] { "wait 3",
+        string[] shows = GameSession.Shows(GameSession.Run(Theme2Dir(5), Start.Concat(new[] { "wait 3",
             "drag STAR", "wait 3", "back", "wait 1", "show", "back", "wait 1",
             "tap UISceneInGame/m_btnOption", "wait 1", "show", "tap UITopPanel/m_btnBack", "wait 3",
             "drag RAT", "wait 3", "show", "tap UITopPanel/m_btnBack", "wait 1", "show", "tap m_btnExit", "wait 2", "show" }).ToArray()));
