@@ -6,6 +6,7 @@
 //                 (PATH#N: the Nth such button)
 //   drag WORD     touch the letter-wheel letters of WORD one after another, then release
 //   back          the Escape key (Android back) for one frame
+//                 (tap, drag and back reach nothing while a full-screen ad plays)
 //   pause         the app goes to the background and comes back (OnApplicationPause true, then false)
 //   show          print the screen as text
 //   quit          Application.Quit
@@ -30,6 +31,12 @@ static class Program
             string[] parts = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0) continue;
             string arg = parts.Length > 1 ? parts[1].Trim() : "";
+            // a full-screen ad covers the game until it closes: only wait gets past it
+            if (AdPlayback.IsCovering && (parts[0] == "tap" || parts[0] == "drag" || parts[0] == "back"))
+            {
+                Console.WriteLine("error: an ad covers the screen");
+                continue;
+            }
             switch (parts[0])
             {
                 case "wait": Wait(arg); break;

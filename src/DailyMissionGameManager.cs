@@ -89,8 +89,8 @@ public class DailyMissionGameManager : BaseGameManager {
 	}
 
 	private IEnumerator AnswerEffect(string word, WORD_RESULT result) {
-		// The end is checked before the effects, because ClearLevel must run once, at the moment
-		// the last word is found.
+		// The end is checked before the effects, at the moment the last word is found; input stops
+		// there, so ClearLevel runs once.
 		bool isEndGame = CheckEndGame();
 
 		m_controllerManager.WordResult( result );
@@ -107,8 +107,8 @@ public class DailyMissionGameManager : BaseGameManager {
 
 	private bool CheckEndGame() {
 		if(m_wordManager.IsEnd()) {
-			// Side effect: each call that finds the level finished records the clear.
 			Singleton <GameDataManager> .Instance.dailyMission.ClearLevel();
+			Singleton <GameDataManager> .Instance.ingame.SetGameState( GAME_STATE.EFFECT_END );
 			return true;
 		}
 		return false;
@@ -124,20 +124,19 @@ public class DailyMissionGameManager : BaseGameManager {
 	}
 
 	public override bool ShowHint() {
-		// A hint costs 20 coins. Here the coins are taken before the hint is asked for, so they
-		// are spent even if it returns null.
+		// A hint costs 20 coins, charged only after a hint tile is found.
 		if(Singleton<GameDataManager>.Instance.common.m_coin < 20) {
 			return false;
 		}
 
-		Singleton <GameDataManager> .Instance.common.AddUICoin(-20);
-		Singleton <GameDataManager> .Instance.common.AddCoin(-20);
 		WordTileData tileData = m_wordManager.ShowHint();
 
 		if(tileData == null) {
 			return false;
 		}
 
+		Singleton <GameDataManager> .Instance.common.AddUICoin(-20);
+		Singleton <GameDataManager> .Instance.common.AddCoin(-20);
 		m_mapManager.AnswerLetter(tileData.x, tileData.y);
 
 		if(CheckEndGame()) {

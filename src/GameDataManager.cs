@@ -62,9 +62,10 @@ public class GameDataManager : Singleton<GameDataManager> {
         public void AddCollectWord(WORD_TYPE type, string word)
         {
             GameCollectData gameCollectData = GetCollectDataByType(type);
-            // No duplicate check is made here; callers in InGame only pass words new to the
-            // current level. A word already collected in another level is therefore added again
-            // and counted again.
+            // A word already collected in another level is neither added nor counted again.
+            if(gameCollectData.listWord.Contains(word))
+                return;
+
             gameCollectData.listWord.Add(word);
             ++gameCollectData.saveData.collectCount;
             SetReward();
@@ -488,7 +489,6 @@ public class GameDataManager : Singleton<GameDataManager> {
 
             gameDailyMissionData.saveData.isClear = true;
 
-            // The reward is paid each time this runs, even for a mission already marked clear.
             Singleton<GameDataManager>.Instance.common.AddCoin(gameDailyMissionData.reward);
 
             SetDailyMissionEnable();

@@ -20,6 +20,28 @@ public class HiddenPresentManager : MonoBehaviour
     private float m_halfY;
 
     /// <summary>
+    /// The boxes sit on the board that every mode shares, so they go back to the pool as soon as
+    /// another mode is chosen.
+    /// </summary>
+    private void Awake()
+    {
+        Singleton<GameDataManager>.Instance.ingame.m_eventChangeGameType.AddListener(OnChangeGameType);
+    }
+
+    private void OnDestroy()
+    {
+        Singleton<GameDataManager>.Instance.ingame.m_eventChangeGameType.RemoveListener(OnChangeGameType);
+    }
+
+    private void OnChangeGameType()
+    {
+        if (Singleton<GameDataManager>.Instance.ingame.m_gameType != GAME_TYPE.HIDDEN_STAGE)
+        {
+            ResetData();
+        }
+    }
+
+    /// <summary>
     /// The boxes of the previous level go back to the pool first. New boxes stay hidden until
     /// PlayStartEffect.
     /// </summary>

@@ -99,8 +99,8 @@ public class HiddenStageGameManager : BaseGameManager {
 	}
 
 	/// <summary>
-	/// ClearHiddenStage runs each time this finds the stage finished, so it must be called once per
-	/// word or hint.
+	/// ClearHiddenStage pays the stage's coins, so this runs once: for the hint or the word that
+	/// finishes the stage, which stops input.
 	/// </summary>
 	private bool CheckEndGame() {
 		if(m_wordManager.IsEnd()) {
@@ -111,12 +111,20 @@ public class HiddenStageGameManager : BaseGameManager {
 	}
 
 	private IEnumerator AnswerEffect(string word, WORD_RESULT result) {
+		// The word that finishes the stage stops input at once, as the normal mode does.
+		bool isEndGame = m_wordManager.IsEnd();
+		if( isEndGame ) {
+			Singleton<GameDataManager>.Instance.ingame.SetGameState( GAME_STATE.EFFECT_END );
+		}
+
 		m_controllerManager.WordResult( result );
 		m_monitorManager.WordResult( result );
 		yield return StartCoroutine( WaitPresentEffect(word, result) );
 
 		// After the word's boxes are opened, so the coins paid include their items.
-		bool isEndGame = CheckEndGame();
+		if( isEndGame ) {
+			CheckEndGame();
+		}
 
 		m_exclamationManager.ShowExclamation( result, m_wordManager.IsEnd() );
 

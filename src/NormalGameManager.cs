@@ -320,6 +320,7 @@ public class NormalGameManager : BaseGameManager
 		// A theme clear replaces the current scene instead of opening a popup.
 		case END_GAME_TYPE.THEME_CLREAR_FIRST:
 		case END_GAME_TYPE.THEME_CLREAR_ALREADY:
+		case END_GAME_TYPE.ALL_THEME_CLEAR:
 			MonoSingleTon<UIManager>.Instance.CloseCurrentScene();
 			MonoSingleTon<UIManager>.Instance.OpenScene<UISceneResultThemeClear>();
 			break;

@@ -6,5 +6,5 @@ public enum SHOP_TYPE
     COINGET = 1,
     REMOVEADS = 2,
     SHOW_AD = 4,
-    ALL = COINGET | REMOVEADS | SHOW_AD,
+    ALL = COINGET | REMOVEADS,
 }

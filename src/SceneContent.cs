@@ -107,6 +107,11 @@ public static class SceneContent
                 root.AddComponent<Animator>();
                 break;
 
+            case "Scene/UISceneShop":
+                // An item that no code reads; the shop builds its rows from Prefab/UIShopItem.
+                root.GetComponent<UISceneShop>().m_shopItem.gameObject.SetActive(false);
+                break;
+
             case "Prefab/WordLetterItem":
                 // The letter shows with the answer face; each face plays its own animation.
                 WordLetterItem tile = root.GetComponent<WordLetterItem>();

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 /// <summary>
 /// 번역 테이블 관리. Table/Translate holds one object per language (named as SystemLanguage),
-/// each mapping a key to its text; English holds every key, the others may hold only some.
+/// each mapping a key to its text; every language holds every key.
 /// </summary>
 public class TranslateManager : Singleton<TranslateManager>
 {

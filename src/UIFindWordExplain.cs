@@ -30,7 +30,7 @@ public class UIFindWordExplain : MonoBehaviour {
 
     private void SetText() {
         m_textExplain.text = GetExplainText( m_collectData.type );
-        m_textExplain2.text = string.Format( GetExplainText2(), m_collectData.listWord.Count );
+        m_textExplain2.text = GetExplainText2();
     }
 
     private string GetExplainText( WORD_TYPE type ) {

@@ -141,7 +141,8 @@ public class UISceneInGame : SceneBase {
     private void OnClickBack() {
         if(Singleton<GameDataManager>.Instance.ingame.m_gameState != GAME_STATE.PLAY ||
             Singleton<GameDataManager>.Instance.ingame.m_isPlayingExclamationEffect ||
-            Singleton<GameDataManager>.Instance.ingame.m_isPlayingStarCoinEffect) {
+            Singleton<GameDataManager>.Instance.ingame.m_isPlayingStarCoinEffect ||
+            Singleton<GameDataManager>.Instance.tutorial.m_isTutorial) {
             return;
         }
         SoundManager.Instance.PlayUISound(SoundManager.SOUND_UI_TYPE.OK);
@@ -204,9 +205,14 @@ public class UISceneInGame : SceneBase {
             return;
         }
         SoundManager.Instance.PlayEffectSound(SoundManager.SOUND_EFFECT_TYPE.HINT);
-        // With fewer than 20 coins the hint opens the shop rather than showing a hint; the game
-        // state is not set to PAUSE on this path.
+        // With fewer than 20 coins the hint opens the shop rather than showing a hint, with the
+        // same guard and pause as OnClickCoin.
         if (Singleton<GameDataManager>.Instance.common.m_coin < 20) {
+            if(Singleton<GameDataManager>.Instance.ingame.m_isPlayingExclamationEffect ||
+                Singleton<GameDataManager>.Instance.ingame.m_isPlayingStarCoinEffect) {
+                return;
+            }
+            Singleton<GameDataManager>.Instance.ingame.SetGameState(GAME_STATE.PAUSE);
             MonoSingleTon<UIManager>.Instance.CloseCurrentScene();
             MonoSingleTon<UIManager>.Instance.OpenScene<UISceneShop>();
         } else {

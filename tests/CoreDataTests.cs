@@ -68,6 +68,8 @@ public class CoreDataTests
         GameCollectData extra = gdm.collect.GetCollectDataByType(WORD_TYPE.EXTRA);
         for (int i = 1; i < extra.repeat; ++i)
             gdm.collect.AddCollectWord(WORD_TYPE.EXTRA, "W" + i);
+        // A word already collected (here in another level) is not counted again.
+        gdm.collect.AddCollectWord(WORD_TYPE.EXTRA, "W1");
         Assert.False(gdm.collect.m_isReward);
         Assert.False(gdm.collect.GerReward(WORD_TYPE.EXTRA));
 

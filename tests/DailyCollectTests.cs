@@ -17,7 +17,7 @@ public class DailyCollectTests
     {
         string dir = GameSession.SaveAt(1, 1);
         string[] shows = GameSession.Shows(GameSession.Run(dir, Start.Concat(new[] { "tap m_btnLevel#2", "wait 3", "tap m_btnDaily", "wait 2", "show",
-            "tap m_btnDailyMission", "wait 3", "drag CHAIR", "wait 2", "drag HAIR", "wait 2", "drag ARCH", "wait 2", "drag RICH", "wait 2", "drag CAR", "wait 5", "show",
+            "tap m_btnDailyMission", "wait 3", "drag CHAIR", "wait 2", "drag HAIR", "wait 2", "drag ARCH", "wait 2", "drag RICH", "wait 2", "drag CAR", "drag CAR", "wait 5", "show",
             "tap m_btnOK", "wait 5", "tap m_btnDailyMission", "wait 2", "show", "quit" }).ToArray()));
 
         Assert.Contains("screen UISceneDailyMission", shows[0]);
@@ -71,7 +71,7 @@ public class DailyCollectTests
         Assert.Contains("text m_textCoin: 110", shows[1]);
         Assert.DoesNotContain("m_btnGetCoin", shows[1]);
         Assert.Contains("text m_textExplain: Extra words are real words that are not on the board.", shows[2]);
-        Assert.Contains("text m_textExplain2: Words found: 1", shows[2]);
+        Assert.Contains("text m_textExplain2: Find more words to earn more coins.", shows[2]);
         Assert.Contains("text m_textTitle: EXTRA WORDS", shows[3]);
         Assert.Contains("text m_arrayTextWord[0]: ETA", shows[3]);
         Assert.Contains("\"coin\":110", Save(dir));

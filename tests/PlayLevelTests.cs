@@ -71,13 +71,15 @@ public class PlayLevelTests
     [Fact]
     public void AWordThatCrossesNoOtherPaysAStarCoinALetter()
     {
-        // 2-4 BEAR: ERA crosses no other answer; BEAR does.
-        string dir = GameSession.SaveAt(2, 4);
+        // 2-4 BEAR: ERA crosses no other answer; BEAR does. With under 20 coins the hint leads to
+        // the shop, but not while the star coins fly.
+        string dir = GameSession.SaveAt(2, 4, 10);
         string[] shows = GameSession.Shows(GameSession.Run(dir, "wait 10", "tap m_btnStart", "wait 3", "tap m_btnLevel#5", "wait 3", "show",
-            "drag BEAR", "wait 5", "show", "drag ERA", "wait 5", "show"));
+            "drag BEAR", "wait 5", "show", "drag ERA", "tap m_btnHint", "wait 5", "show"));
         Assert.Equal(3, Count(shows[0], "m_transRootStar/star_"));
-        Assert.Contains("text m_textCoin: 100", shows[1]);
-        Assert.Contains("text m_textCoin: 103", shows[2]);
+        Assert.Contains("text m_textCoin: 10", shows[1]);
+        Assert.Contains("screen UISceneInGame", shows[2]);
+        Assert.Contains("text m_textCoin: 13", shows[2]);
         Assert.DoesNotContain("star_", shows[2]);
     }
 

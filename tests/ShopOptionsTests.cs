@@ -17,20 +17,23 @@ public class ShopOptionsTests
     {
         string dir = GameSession.NewDataDir();
         string output = GameSession.Run(dir, Lobby.Concat(new[] { "show",
-            "tap UITopPanel/m_btnCoin", "wait 1", "tap UIShopItem/m_btnItem#3", "tap UIShopItem/m_btnItem#6",
-            "tap m_btnAD", "wait 3", "tap UITopPanel/m_btnBack", "wait 1", "show",
+            "tap UITopPanel/m_btnCoin", "wait 1", "show", "tap UIShopItem/m_btnItem#3", "tap UIShopItem/m_btnItem#6",
+            "tap m_btnAD", "tap m_btnAD", "wait 3", "tap UITopPanel/m_btnBack", "wait 1", "show",
             "back", "wait 2", "tap m_btnMoreGame", "show", "tap m_btnNo", "wait 1", "back", "wait 2", "tap m_btnYes", "show" }).ToArray());
         string[] shows = GameSession.Shows(output);
 
+        // Five coin packs and remove ads; a playing ad takes the second tap.
+        Assert.Equal(6, Regex.Matches(shows[1], @"UIShopItem/m_btnItem").Count);
+        Assert.DoesNotContain("m_shopItem", shows[1]);
         Assert.Equal(2, Regex.Matches(output, @"declined \(unpaid\)").Count);
-        Assert.Contains("screen UISceneLobby", shows[1]);
-        Assert.Equal(Coins(shows[0]) + 20, Coins(shows[1]));
-        Assert.Contains("popup UIPopupExit", shows[2]);
+        Assert.Contains("screen UISceneLobby", shows[2]);
+        Assert.Equal(Coins(shows[0]) + 20, Coins(shows[2]));
+        Assert.Contains("popup UIPopupExit", shows[3]);
         Assert.Contains("URL: " + BaseData.androidCompany_url, output);
-        Assert.Equal(3, shows.Length);   // Yes stopped the game before the last show
+        Assert.Equal(4, shows.Length);   // Yes stopped the game before the last show
 
         string again = GameSession.Shows(GameSession.Run(dir, "wait 8", "show")).Last();
-        Assert.Equal(Coins(shows[1]), Coins(again));
+        Assert.Equal(Coins(shows[2]), Coins(again));
     }
 
     [Fact]
@@ -45,6 +48,7 @@ public class ShopOptionsTests
 
         Assert.DoesNotContain("music ", shows[0]);
         Assert.Contains("text m_textSelectLanguage: Français", shows[0]);
+        Assert.Contains("text m_textLanguage: Langue", shows[0]);
         Assert.Contains("text m_textExplain: Successfully saved!", shows[1]);
         Assert.Contains("text m_textSaveTime: ", shows[1]);
         Assert.Contains("text m_textExplain: Load data successful", shows[2]);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +17,7 @@ public class TextsSoundTests
     }
 
     [Fact]
-    public void LanguageChangeSwitchesTextsAndMissingKeysFallBackToEnglish()
+    public void LanguageChangeSwitchesTextsAndEveryLanguageHoldsEveryKey()
     {
         GameDataManager.Common common = Singleton<GameDataManager>.Instance.common;
         TranslateManager translate = Singleton<TranslateManager>.Instance;
@@ -26,7 +27,11 @@ public class TextsSoundTests
 
         common.SetLanguage(SystemLanguage.Korean);
         Assert.Equal("한국어", translate.GetTranslateText("(6)Setting6"));
-        Assert.Equal(translate.dic_english["(6)UI(Shop_Buy)"], translate.GetTranslateText("(6)UI(Shop_Buy)"));
+        Assert.NotEqual(translate.dic_english["(6)UI(Shop_Buy)"], translate.GetTranslateText("(6)UI(Shop_Buy)"));
+        foreach (var language in new[] { translate.dic_korean, translate.dic_japanese, translate.dic_french, translate.dic_russian, translate.dic_portuguese,
+            translate.dic_german, translate.dic_spanish, translate.dic_thai, translate.dic_italian, translate.dic_indonesio, translate.dic_vietnamese,
+            translate.dic_traditionChinese, translate.dic_simpleChinese })
+            Assert.Equal(translate.dic_english.Keys.OrderBy(k => k), language.Keys.OrderBy(k => k));
     }
 
     [Fact]

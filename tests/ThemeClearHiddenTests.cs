@@ -61,6 +61,16 @@ public class ThemeClearHiddenTests
     }
 
     [Fact]
+    public void ClearingTheLastThemesLastLevelOpensTheThemeClearResult()
+    {
+        string[] shows = GameSession.Shows(GameSession.Run(GameSession.SaveAt(10, 3), Start.Concat(new[] { "tap m_btnLevel#4", "wait 3",
+            "drag STORM", "wait 2", "drag SORT", "wait 2", "drag MOST", "wait 2", "drag ROT", "wait 8", "show", "tap m_btnNext", "wait 2", "show" }).ToArray()));
+
+        Assert.Contains("screen UISceneResultThemeClear", shows[0]);
+        Assert.Contains("screen UISceneThemeList", shows[1]);
+    }
+
+    [Fact]
     public void HiddenStageBoxesPayWhatTheResultTotalsAndTheme4AsksForAReview()
     {
         // The boxes lie at random: a few stages make it likely that the last word opens one.
@@ -68,8 +78,8 @@ public class ThemeClearHiddenTests
         {
             string dir = GameSession.SaveAt(4, 3);
             string output = GameSession.Run(dir, Start.Concat(ClearTheme4).Concat(ToHiddenStage).Concat(new[] {
-                "drag SNOW", "wait 3", "drag OWNS", "wait 3", "drag NOW", "wait 3", "drag WON", "wait 3", "drag SON", "wait 3", "drag SOWN", "wait 8", "show",
-                "tap m_btnNext", "wait 4", "show", "tap m_btnLater", "wait 2", "show", "quit" }).ToArray());
+                "drag SNOW", "wait 3", "drag OWNS", "wait 3", "drag NOW", "wait 3", "drag WON", "wait 3", "drag SON", "wait 3", "drag SOWN", "wait 0.3", "drag SOWN", "wait 8", "show",
+                "tap m_btnNext", "wait 4", "show", "tap m_btnLater", "wait 2", "show", "tap m_btnLevel#2", "wait 3", "show", "quit" }).ToArray());
             string[] shows = GameSession.Shows(output);
 
             Assert.Contains("screen UISceneResultHiddenStage", shows[0]);
@@ -84,6 +94,9 @@ public class ThemeClearHiddenTests
 
             Assert.Contains("popup UIPopupReview", shows[1]);
             Assert.Contains("screen UISceneThemeList", shows[2]);
+            // Nothing of the stage stays on the next level's board.
+            Assert.Contains("text m_textLevel: 1/3", shows[3]);
+            Assert.DoesNotContain("m_textCount", shows[3]);
             Assert.DoesNotContain("Exception", output);
         }
     }
