@@ -3,7 +3,8 @@
 // Host.FrameStep, as fast as it can) for them; the end of input quits.
 //   wait SECONDS  run the game for that much game time
 //   tap PATH      press the active, enabled, interactable Button whose object path ends with PATH
-//                 (PATH#N: the Nth such button)
+//                 (PATH#N: the Nth such button); while a popup or tutorial is up, only its own
+//                 buttons (and UITopPanel's) take a tap
 //   drag WORD     touch the letter-wheel letters of WORD one after another, then release
 //   back          the Escape key (Android back) for one frame
 //                 (tap, drag and back reach nothing while a full-screen ad plays)
@@ -83,10 +84,29 @@ static class Program
         if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n)) path = path.Substring(0, hash);
         Button button = Active<Button>().Where(b => b.interactable && EndsWith(Host.PathOf(b.gameObject), path)).Skip(n - 1).FirstOrDefault();
         if (button == null) { Console.WriteLine("error: no button " + path + (n > 1 ? "#" + n : "")); return; }
+        if (IsCovered(button)) { Console.WriteLine("error: a popup covers " + path); return; }
         // an exception in a listener is printed and the game goes on, as in Unity
         try { button.onClick.Invoke(); }
         catch (Exception e) { Debug.LogException(e); }
         Host.Frame();
+    }
+
+    // UIManager draws its popup root over its scene root: while anything there is active, the last
+    // active popup or tutorial (or the backdrop, when it is last) covers the rest of UIManager
+    static bool IsCovered(Button button)
+    {
+        UIManager ui = Active<UIManager>().FirstOrDefault();
+        if (ui == null || !Under(button.transform, ui.transform)) return false;
+        Transform top = null;
+        for (int i = 0; i < ui.m_transPopupRoot.childCount; i++)
+            if (ui.m_transPopupRoot.GetChild(i).gameObject.activeInHierarchy) top = ui.m_transPopupRoot.GetChild(i);
+        return top != null && (top.GetComponent<PopupBack>() != null || !Under(button.transform, top));
+    }
+
+    static bool Under(Transform t, Transform ancestor)
+    {
+        for (; t != null; t = t.parent) if (t == ancestor) return true;
+        return false;
     }
 
     static bool EndsWith(string fullPath, string path)

@@ -25,13 +25,15 @@ public class TutorialPauseTests
     {
         string dir = GameSession.NewDataDir();
         string[] shows = GameSession.Shows(GameSession.Run(dir, Start.Concat(new[] { "wait 5",
-            "drag WHO", "wait 3", "tap UITopPanel/m_btnBack", "wait 1", "show", "drag HOW", "wait 3", "show", "drag WHO", "wait 6", "show",
+            "drag WHO", "wait 3", "tap UITopPanel/m_btnBack", "tap m_btnCollect", "wait 1", "show", "drag HOW", "wait 3", "show", "drag WHO", "wait 6", "show",
             "tap m_btnNext", "wait 5", "show", "tap Tutorial002/m_objExplain/m_btnOK", "wait 1", "show" }).ToArray()));
 
         // WHO first is not taken: the board stays empty (only the 3 wheel letters show).
         Assert.Contains("text m_textExplain: Swipe the letters to make the word HOW.", shows[0]);
         Assert.Equal(3, Letters(shows[0]));
         Assert.DoesNotContain("popup UIPopupNormalGameExit", shows[0]);
+        // The tutorial covers the in-game buttons: the collection does not open over it.
+        Assert.DoesNotContain("UISceneFindWord", shows[0]);
         Assert.Contains("text m_textExplain: Now make the word WHO.", shows[1]);
         Assert.Equal(6, Letters(shows[1]));
         Assert.Contains("popup UIPopupResultLevelClear", shows[2]);
