@@ -39,7 +39,7 @@ public class AnimationManager : MonoSingleTon<AnimationManager> {
 
         while (pingpongTime < 1.0f)
         {
-            pingpongTime += Time.deltaTime / time / 2.0f;
+            pingpongTime += Time.deltaTime / time * 2.0f;
             target.localPosition = Vector3.Lerp(from, to, pingpongTime);
             yield return null;
         }
@@ -52,7 +52,7 @@ public class AnimationManager : MonoSingleTon<AnimationManager> {
 
         while (pingpongTime < 1.0f)
         {
-            pingpongTime += Time.deltaTime / time / 2.0f;
+            pingpongTime += Time.deltaTime / time * 2.0f;
             target.localPosition = Vector3.Lerp(to, from, pingpongTime);
             yield return null;
         }

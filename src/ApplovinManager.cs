@@ -89,7 +89,7 @@ public class ApplovinManager : MonoBehaviour
         }
         else if (strEvent.Contains("LOADINTERFAILED"))
         {
-
+            AppLovin.PreloadInterstitial();
         }
         else if (strEvent.Contains("REWARDAPPROVEDINFO"))
         {
@@ -104,7 +104,7 @@ public class ApplovinManager : MonoBehaviour
         }
         else if (strEvent.Contains("LOADREWARDEDFAILED"))
         {
-
+            AppLovin.LoadRewardedInterstitial();
         }
         else if (strEvent.Contains("HIDDENREWARDED"))
         {

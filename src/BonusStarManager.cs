@@ -21,6 +21,9 @@ public class BonusStarManager : MonoBehaviour {
 	/// </summary>
 	private void OnDisable() {
 		ResetData();
+		// Flights stop with this object, so their count and the star-coin state are cleared too.
+		m_coinItemCount = 0;
+		Singleton<GameDataManager>.Instance.ingame.SetPlayStarCoinState( false );
 	}
 
 	public void Init() {

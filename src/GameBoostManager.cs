@@ -7,7 +7,7 @@ public class GameBoostManager : MonoBehaviour
     /// <summary>
     /// 게임부스트 광고 설정 Json 파일 주소 
     /// </summary>
-    string configURL = "http://promo.example/config/?cfg=YOUR_CONFIG_ID";
+    string configURL = "https://promo.example/config/?cfg=YOUR_CONFIG_ID";
 
     void Awake()
     {

@@ -109,14 +109,19 @@ public class LetterCoinItem : MonoBehaviour
 		m_transform.localPosition = localPosition;
 	}
 
+	/// <summary>
+	/// A bob already running keeps going and keeps its handle, so it can still be stopped.
+	/// </summary>
 	public void UpDownCoin()
 	{
-		m_coroutineUpdown = StartCoroutine(UpDown());
+		if (m_coroutineUpdown == null)
+			m_coroutineUpdown = StartCoroutine(UpDown());
 	}
 
 	public void UpDownLoopCoin()
 	{
-		m_coroutineUpdown = StartCoroutine(UPDownLoop());
+		if (m_coroutineUpdown == null)
+			m_coroutineUpdown = StartCoroutine(UPDownLoop());
 	}
 
 	/// <summary>

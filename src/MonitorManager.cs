@@ -66,8 +66,8 @@ public class MonitorManager : MonoBehaviour
 	public void SetText(string text)
 	{
 
-		// A new guess cancels a running already-found fade, which would otherwise clear the new
-		// text and hide the back.
+		// A new guess cancels a running already-found fade or wrong-guess shake, which would
+		// otherwise clear the new text and hide the back.
 		if (m_coroutineChangeColor != null)
 		{
 			StopCoroutine(m_coroutineChangeColor);
@@ -76,6 +76,11 @@ public class MonitorManager : MonoBehaviour
             m_imgAlreadyfound.color = new Color(1, 1, 1, 0);
         }
 
+		if (m_coroutineNotMatchWord != null)
+		{
+			StopCoroutine(m_coroutineNotMatchWord);
+			m_coroutineNotMatchWord = null;
+		}
 
 		m_imgBack.color = Color.white;
 		m_imgBackLight.color = Color.white;

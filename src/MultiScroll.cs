@@ -43,6 +43,7 @@ public class MultiScroll : MonoBehaviour, IBeginDragHandler, IEndDragHandler, ID
 			if (y > x) {
 				scrollOther = true;
 				scrollRect.enabled = false;
+				position = eventData.position.y;
 			}
 		}
 	}
@@ -54,9 +55,9 @@ public class MultiScroll : MonoBehaviour, IBeginDragHandler, IEndDragHandler, ID
 			scrollRect.enabled = true;
 
 			if( m_actionMoveValue != null ) {
-				// Positive distance means the finger moved left; within 2 units either way the
-				// swipe reports 0.
-				float distance = position - eventData.position.x;
+				// Positive distance means the finger moved left (down, for a vertical swipe); within
+				// 2 units either way the swipe reports 0.
+				float distance = position - (scrollOtherHorizontally ? eventData.position.x : eventData.position.y);
 				int moveValue = 0;
 
 				if (distance > 2) {

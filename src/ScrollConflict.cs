@@ -43,6 +43,7 @@ public class ScrollConflict : MonoBehaviour, IBeginDragHandler, IEndDragHandler,
 			if (y > x) {
 				scrollOther = true;
 				_myScrollRect.enabled = false;
+				position = eventData.position.y;
 			}
 		}
 	}
@@ -54,8 +55,9 @@ public class ScrollConflict : MonoBehaviour, IBeginDragHandler, IEndDragHandler,
 			_myScrollRect.enabled = true;
 
 			if( m_actionMoveValue != null ) {
-				// Leftward movement over 2 units reports -1, rightward over 2 reports 1, else 0.
-				float distance = position - eventData.position.x;
+				// Leftward (downward) movement over 2 units reports -1, rightward (upward) over 2
+				// reports 1, else 0.
+				float distance = position - (scrollOtherHorizontally ? eventData.position.x : eventData.position.y);
 				int moveValue = 0;
 
 				if (distance > 2) {

@@ -93,8 +93,7 @@ public class UIManager : MonoSingleTon<UIManager>
     }
 
     /// <summary>
-    /// The fade out waits until both isCloseAD and the fade in are done. Nothing shown here ever
-    /// sets isCloseAD, so this coroutine stays at the WaitUntil.
+    /// The interstitial shows once the fade in is done; the fade out waits until it has closed.
     /// </summary>
     private IEnumerator ShowInterstitialFadeInOut(float fadetime, UnityAction onCompleteFadeIn = null, UnityAction onCompleteFadeOut = null)
     {
@@ -108,6 +107,7 @@ public class UIManager : MonoSingleTon<UIManager>
                 onCompleteFadeIn();
 
             isCompleteFadeIn = true;
+            AdManager.Instance.ShowInterstitial(() => isCloseAD = true);
         });
 
         yield return new WaitUntil(() => isCloseAD && isCompleteFadeIn);

@@ -18,11 +18,13 @@ public class UIPopupDailyMissionExitCaution : PopupBaseAnimation {
     SELECT_TYPE m_selectType;
 
     /// <summary>
-    /// The back key always counts as "No", which returns the game to PLAY when the close animation
-    /// ends.
+    /// The back key counts as "No", which returns the game to PLAY when the close animation ends;
+    /// while that animation plays, the choice already made stands.
     /// </summary>
     public override void AndroidBackKey()
     {
+        if (popupState == POPUP_ANIMATION_STATE.CLOSE_PLAYING_ANIMATION)
+            return;
         m_selectType = SELECT_TYPE.NO;
         Close();
         base.AndroidBackKey();

@@ -34,7 +34,10 @@ public class UIPopupHiddenStageExitCaution : PopupBaseAnimation
     #region MSGPCS
     public override void AndroidBackKey()
     {
-        // Back key counts as No, so the game resumes in play state.
+        // Back key counts as No, so the game resumes in play state, unless a choice is already
+        // closing the popup.
+        if (popupState == POPUP_ANIMATION_STATE.CLOSE_PLAYING_ANIMATION)
+            return;
         m_selectType = SELECT_TYPE.NO;
 
         Close();

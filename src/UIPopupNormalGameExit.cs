@@ -28,7 +28,9 @@ public class UIPopupNormalGameExit : PopupBaseAnimation
     #region MSGPCS
     public override void AndroidBackKey()
     {
-        // Back key counts as continue.
+        // Back key counts as continue, unless a choice is already closing the popup.
+        if (popupState == POPUP_ANIMATION_STATE.CLOSE_PLAYING_ANIMATION)
+            return;
         m_selectType = SELECT_TYPE.CONTINUE;
 
         Close();

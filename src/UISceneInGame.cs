@@ -43,9 +43,9 @@ public class UISceneInGame : SceneBase {
         base.AndroidBackKey();
     }
 
-    private void Start() {
-        // Items are built in Start, after OnEnable has already called SetData, so SetHiddenUIData
-        // on that first OnEnable would index an empty m_listEventCoinItem in a hidden stage.
+    private void Awake() {
+        // Items are built in Awake, before the first OnEnable calls SetData, so SetHiddenUIData
+        // finds them even when the screen first opens in a hidden stage.
         CreateAndSetHiddenStageItem();
     }
 

@@ -47,8 +47,10 @@ namespace Newtonsoft.Json.Utilities
 			{
 				if (_store == null)
 				{
-					_store = new Dictionary<TKey, TValue>();
-					_store[key] = value;
+					Dictionary<TKey, TValue> store = new Dictionary<TKey, TValue>();
+					store[key] = value;
+
+					_store = store;
 				}
 				else
 				{
