@@ -43,7 +43,7 @@ public class AdManager
     {
         // The listener lets an ad-free purchase hide banners that are already on screen right
         // away.
-        Singleton<GameDataManager>.Instance.common.m_eventRemoveAD.AddListener(new UnityAction(BuyRemoveAD));
+        Singleton<GameDataManager>.Instance.common.m_eventRemoveAD.AddListener(BuyRemoveAD);
 
         admob = new AdmobManager();
 

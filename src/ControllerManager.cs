@@ -86,7 +86,7 @@ public class ControllerManager : MonoBehaviour {
     /// </summary>
     private Vector3 GetLetterLocalPosition(int index, int length) {
 
-        float angle = 360f/(float)length;
+        float angle = 360f/length;
         float x = GetPosiX(angle * index - 90f, length);
         float y = GetPosiY(angle * index - 90f, length);
         return new Vector3(x, y, 0);

@@ -53,7 +53,7 @@ public class Intro : MonoBehaviour {
 	}
 
 	private void SetLogoSize() {
-		float ratio = (float)Screen.height / (float)Screen.width;
+		float ratio = (float)Screen.height / Screen.width;
 		float standardRatio = 16f / 9f;
 
 		// Fills the screen from a 720x1280 base: wider screens widen the logo, taller ones

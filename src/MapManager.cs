@@ -214,8 +214,8 @@ public class MapManager : MonoBehaviour
 			// throws an index error.
 			for (int w = 0, wordLength = arrayWordData[i].word.Length; w < wordLength; w++)
 			{
-				int positionX = x + (arrayWordData[i].direction == WORD_DIRECTION.HOTIZONTAL ? (int)(w) : 0);
-				int positionY = y + (arrayWordData[i].direction == WORD_DIRECTION.VERTICAL ? (int)(w) : 0);
+				int positionX = x + (arrayWordData[i].direction == WORD_DIRECTION.HOTIZONTAL ? w : 0);
+				int positionY = y + (arrayWordData[i].direction == WORD_DIRECTION.VERTICAL ? w : 0);
 
 				mapWordData.listLetterItem.Add(m_arrayLetterItem[positionX, positionY]);
 			}

@@ -63,7 +63,7 @@ public class NormalGameManager : BaseGameManager
         if (levelData.themeIndex == 1 && levelData.levelIndex == 1 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_LEVEL.TUTORIAL_001)
         {
             GameObject res = Resources.Load<GameObject>("Tutorial/Tutorial001");
-            m_tutorial = ((GameObject)Instantiate(res)).GetComponent<Tutorial001>();
+            m_tutorial = Instantiate(res).GetComponent<Tutorial001>();
             // The tutorial is placed under the popup root and its local transform is reset so it
             // sits centred and unscaled over the UI.
             m_tutorial.transform.SetParent(MonoSingleTon<UIManager>.Instance.m_transPopupRoot);
@@ -83,7 +83,7 @@ public class NormalGameManager : BaseGameManager
         else if (levelData.themeIndex == 1 && levelData.levelIndex == 2 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_LEVEL.TUTORIAL_002)
         {
             GameObject res = Resources.Load<GameObject>("Tutorial/Tutorial002");
-            m_tutorial = ((GameObject)Instantiate(res)).GetComponent<Tutorial002>();
+            m_tutorial = Instantiate(res).GetComponent<Tutorial002>();
             m_tutorial.transform.SetParent(MonoSingleTon<UIManager>.Instance.m_transPopupRoot);
             m_tutorial.transform.localPosition = Vector3.zero;
             m_tutorial.transform.localEulerAngles = Vector3.zero;
@@ -93,7 +93,7 @@ public class NormalGameManager : BaseGameManager
         else if (levelData.themeIndex == 2 && levelData.levelIndex == 1 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_LEVEL.TUTORIAL_003)
         {
             GameObject res = Resources.Load<GameObject>("Tutorial/Tutorial003");
-            m_tutorial = ((GameObject)Instantiate(res)).GetComponent<Tutorial003>();
+            m_tutorial = Instantiate(res).GetComponent<Tutorial003>();
             m_tutorial.transform.SetParent(MonoSingleTon<UIManager>.Instance.m_transPopupRoot);
             m_tutorial.transform.localPosition = Vector3.zero;
             m_tutorial.transform.localEulerAngles = Vector3.zero;
@@ -103,7 +103,7 @@ public class NormalGameManager : BaseGameManager
         else if (levelData.themeIndex == 2 && levelData.levelIndex == 3 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_LEVEL.TUTORIAL_004)
         {
             GameObject res = Resources.Load<GameObject>("Tutorial/Tutorial004");
-            m_tutorial = ((GameObject)Instantiate(res)).GetComponent<Tutorial004>();
+            m_tutorial = Instantiate(res).GetComponent<Tutorial004>();
             m_tutorial.transform.SetParent(MonoSingleTon<UIManager>.Instance.m_transPopupRoot);
             m_tutorial.transform.localPosition = Vector3.zero;
             m_tutorial.transform.localEulerAngles = Vector3.zero;
@@ -113,7 +113,7 @@ public class NormalGameManager : BaseGameManager
         else if (levelData.themeIndex == 2 && levelData.levelIndex == 4 && Singleton<GameDataManager>.Instance.tutorial.m_tutorialClearLevel < TUTORIAL_LEVEL.TUTORIAL_005)
         {
             GameObject res = Resources.Load<GameObject>("Tutorial/Tutorial005");
-            m_tutorial = ((GameObject)Instantiate(res)).GetComponent<Tutorial005>();
+            m_tutorial = Instantiate(res).GetComponent<Tutorial005>();
             m_tutorial.transform.SetParent(MonoSingleTon<UIManager>.Instance.m_transPopupRoot);
             m_tutorial.transform.localPosition = Vector3.zero;
             m_tutorial.transform.localEulerAngles = Vector3.zero;

@@ -83,7 +83,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
         // hands out one and leaves four parked for later pops.
         for (int i = 0; i < 5; i++)
         {
-            GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(prefab);
             UILevelListItem item = obj.GetComponent<UILevelListItem>();
             // New items go through Push so that they start parked under the hidden holder, exactly
             // like returned items.
@@ -127,7 +127,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
         GameObject prefab = Resources.Load<GameObject>("Prefab/ControllerLetterItem");
         for (int i = 0; i < 5; i++)
         {
-            GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(prefab);
             ControllerLetterItem item = obj.GetComponent<ControllerLetterItem>();
             this.PushControllerLetterItem(item);
         }
@@ -164,7 +164,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
         GameObject prefab = Resources.Load<GameObject>("Prefab/WordLetterItem");
         for (int i = 0; i < 5; i++)
         {
-            GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(prefab);
             WordLetterItem item = obj.GetComponent<WordLetterItem>();
             this.PushWordLetterItem(item);
         }
@@ -200,7 +200,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
         GameObject prefab = Resources.Load<GameObject>("Prefab/LetterShadowItem");
         for (int i = 0; i < 5; i++)
         {
-            GameObject item = GameObject.Instantiate(prefab) as GameObject;
+            GameObject item = GameObject.Instantiate(prefab);
             this.PushLetterShadowItem(item);
         }
     }
@@ -234,7 +234,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
         GameObject prefab = Resources.Load<GameObject>("Prefab/HiddenPresentItem");
         for (int i = 0; i < 5; i++)
         {
-            GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(prefab);
             HiddenPresentItem item = obj.GetComponent<HiddenPresentItem>();
             this.PushHiddenPresentItem(item);
         }
@@ -269,7 +269,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
         GameObject prefab = Resources.Load<GameObject>("Prefab/HiddenPresentResult");
         for (int i = 0; i < 5; i++)
         {
-            GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(prefab);
             HiddenPresentResult item = obj.GetComponent<HiddenPresentResult>();
             this.PushHiddenPresentResult(item);
         }
@@ -305,7 +305,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
         LetterCoinItem prefab = Resources.Load<LetterCoinItem>("Prefab/LetterCoinItem");
         for (int i = 0; i < 5; i++)
         {
-            LetterCoinItem item = GameObject.Instantiate(prefab) as LetterCoinItem;
+            LetterCoinItem item = GameObject.Instantiate(prefab);
             this.PushLetterCoinItem(item);
         }
     }
@@ -342,7 +342,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
         // Coins refill ten at a time rather than five.
         for (int i = 0; i < 10; i++)
         {
-            GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(prefab);
             this.PushCoinItem(obj);
         }
     }

@@ -89,8 +89,7 @@ public class UISceneInGame : SceneBase {
 
     private void CreateAndSetHiddenStageItem() {
         for(int i = 0; i < Singleton<GameDataManager>.Instance.hiddenStage.m_arrayHiddenStageItem.Length; i++) {
-            GameObject tempObject = (GameObject)GameObject.Instantiate(m_objEventCoinItem);
-            UIEventCoinItem item = tempObject.GetComponent<UIEventCoinItem>();
+            UIEventCoinItem item = GameObject.Instantiate(m_objEventCoinItem).GetComponent<UIEventCoinItem>();
             item.transform.SetParent(m_objEventTop.transform);
             // Items are centred around index 2 and go right to left: index 0 at x 280, index 2 at
             // 0, index 4 at -280.

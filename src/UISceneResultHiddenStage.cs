@@ -35,8 +35,7 @@ public class UISceneResultHiddenStage : SceneBase {
     private void CreateItems() {
         GameObject prefabItem = Resources.Load<GameObject>("Prefab/UISceneResultHiddenStageItem");
         for(int i = 0; i < Singleton<GameDataManager>.Instance.hiddenStage.m_arrayHiddenStageItem.Length; i++) {
-            GameObject tempObject = (GameObject)GameObject.Instantiate(prefabItem);
-            UISceneResultHiddenStageItem item = tempObject.GetComponent<UISceneResultHiddenStageItem>();
+            UISceneResultHiddenStageItem item = GameObject.Instantiate(prefabItem).GetComponent<UISceneResultHiddenStageItem>();
             item.transform.SetParent(m_transRootItem);
             // Rows stack downward 75 units apart: row 0 at y 0, row 2 at y -150.
             item.transform.localPosition = new Vector3(0.0f, i * -75.0f, 0.0f);

@@ -64,7 +64,7 @@ public class UIWordCollectionItem : MonoBehaviour {
         // Progress restarts every repeat words; e.g. 23 collected with repeat 10 shows 3/10 and a
         // 0.3 bar. repeat must not be zero.
         int progressCount = collectData.saveData.collectCount % collectData.repeat;
-        m_slierProgress.value = ( float )progressCount / ( float )collectData.repeat;
+        m_slierProgress.value = ( float )progressCount / collectData.repeat;
         m_textProgress.text = string.Format( "{0}/{1}", progressCount, collectData.repeat );
     }
 }
