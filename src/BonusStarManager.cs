@@ -61,17 +61,16 @@ public class BonusStarManager : MonoBehaviour {
 			m_listStarData.Add( starData );
 
 			for(int j = 0, jcount = listAloneWord[i].word.Length; j < jcount; j++) {
-				// Horizontal words advance in x; the next line treats direction value 0 as
-				// advancing in y.
+				// Horizontal words advance in x, vertical words in y.
 				int x = listAloneWord[i].x + ((listAloneWord[i].direction == WORD_DIRECTION.HOTIZONTAL) ? j : 0);
-				int y = listAloneWord[i].y + ((((int)listAloneWord[i].direction) == 0) ? j : 0);
+				int y = listAloneWord[i].y + ((listAloneWord[i].direction == WORD_DIRECTION.VERTICAL) ? j : 0);
 
 				LetterCoinItem item = PoolingManager.Instance.PopLetterCoinItem();
 				item.gameObject.name = "star_"+x+" / "+y;
 				item.transform.SetParent(m_transRootStar);
-				// Rows grow downward on screen, hence the negative factor; 95 and 96 are the
+				// Rows grow downward on screen, hence the negative factor; the tile size is the
 				// column and row spacing.
-				item.SetPosition( new Vector3((95f*(x - halfX)),(-96f*(y - halfy)),0) );
+				item.SetPosition( new Vector3((BaseData.m_tileSizeX*(x - halfX)),(-BaseData.m_tileSizeY*(y - halfy)),0) );
 				item.transform.localEulerAngles = Vector3.zero;
 				item.transform.localScale = Vector3.one;
 				// Each star is given the coin target and coin root it flies to once its word is

@@ -80,7 +80,7 @@ public class HiddenPresentManager : MonoBehaviour
     private void SetTransform(Transform trans, HiddenPresentData presentData)
     {
         trans.SetParent(m_transRootPresent);
-        trans.localPosition = new Vector3(95f * (presentData.x - m_halfX), -96f * (presentData.y - m_halfY), 0f);
+        trans.localPosition = new Vector3(BaseData.m_tileSizeX * (presentData.x - m_halfX), -BaseData.m_tileSizeY * (presentData.y - m_halfY), 0f);
         trans.localEulerAngles = Vector3.zero;
         trans.localScale = Vector3.one;
     }

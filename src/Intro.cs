@@ -34,7 +34,7 @@ public class Intro : MonoBehaviour {
 		AdManager.Instance.Init();
 
 		// Only auto-logs in to game services after an earlier successful login.
-		if(PlayerPrefs.GetInt("KEY_GPGS_LOGIN") == 1)
+		if(PlayerPrefs.GetInt(GameDataManager.Common.KEY_GPGS_LOGIN) == 1)
 			GPGSManager.Instance.Login();;
 		
 		SoundManager.Instance.Init();

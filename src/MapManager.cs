@@ -71,11 +71,11 @@ public class MapManager : MonoBehaviour
 
 	private void InitLetterTileData()
 	{
-		m_arrayWordTileData = new WordTileData[19, 13];
+		m_arrayWordTileData = new WordTileData[BaseData.m_maxMapSizeX, BaseData.m_maxMapSizeY];
 
-		for (int x = 0; x < 19; x++)
+		for (int x = 0; x < BaseData.m_maxMapSizeX; x++)
 		{
-			for (int y = 0; y < 13; y++)
+			for (int y = 0; y < BaseData.m_maxMapSizeY; y++)
 			{
 				m_arrayWordTileData[x, y] = new WordTileData(x, y);
 			}
@@ -87,11 +87,11 @@ public class MapManager : MonoBehaviour
 
 	private void CreateWordLetterItem()
 	{
-		m_arrayLetterItem = new WordLetterItem[19, 13];
+		m_arrayLetterItem = new WordLetterItem[BaseData.m_maxMapSizeX, BaseData.m_maxMapSizeY];
 
-		for (int x = 0; x < 19; x++)
+		for (int x = 0; x < BaseData.m_maxMapSizeX; x++)
 		{
-			for (int y = 0; y < 13; y++)
+			for (int y = 0; y < BaseData.m_maxMapSizeY; y++)
 			{
 				m_arrayLetterItem[x, y] = MonoSingleTon<PoolingManager>.Instance.PopWordLetterItem();
 				m_arrayLetterItem[x, y].transform.SetParent(m_transRootTile);
@@ -107,11 +107,11 @@ public class MapManager : MonoBehaviour
 
 	private void CreateLetterShadowItem()
 	{
-		m_arrayShadowItem = new GameObject[19, 13];
+		m_arrayShadowItem = new GameObject[BaseData.m_maxMapSizeX, BaseData.m_maxMapSizeY];
 
-		for (int x = 0; x < 19; x++)
+		for (int x = 0; x < BaseData.m_maxMapSizeX; x++)
 		{
-			for (int y = 0; y < 13; y++)
+			for (int y = 0; y < BaseData.m_maxMapSizeY; y++)
 			{
 				m_arrayShadowItem[x, y] = MonoSingleTon<PoolingManager>.Instance.PopLetterShadowItem();
 				m_arrayShadowItem[x, y].transform.SetParent(m_transRootShadow);
@@ -164,17 +164,17 @@ public class MapManager : MonoBehaviour
 		float offsetX = (m_gameData.m_tableData.width - 1) / 2.0f;
 		float offsetY = (m_gameData.m_tableData.height - 1) / 2.0f;
 
-		for (int x = 0; x < 19; x++)
+		for (int x = 0; x < BaseData.m_maxMapSizeX; x++)
 		{
-			for (int y = 0; y < 13; y++)
+			for (int y = 0; y < BaseData.m_maxMapSizeY; y++)
 			{
 				m_arrayLetterItem[x, y].ShowItem(LETTER_SHOW_TYPE.NONE);
 				// Y is negated so row 0 is at the top; positions use the table size even for cells
 				// outside it, which stay hidden.
-				m_arrayLetterItem[x, y].transform.localPosition = new Vector3((95.0f * (x - offsetX)), (-96.0f * (y - offsetY)), 0.0f);
+				m_arrayLetterItem[x, y].transform.localPosition = new Vector3((BaseData.m_tileSizeX * (x - offsetX)), (-BaseData.m_tileSizeY * (y - offsetY)), 0.0f);
 
 				m_arrayShadowItem[x, y].SetActive(false);
-				m_arrayShadowItem[x, y].transform.localPosition = new Vector3((95.0f * (x - offsetX)), (-96.0f * (y - offsetY)), 0.0f);
+				m_arrayShadowItem[x, y].transform.localPosition = new Vector3((BaseData.m_tileSizeX * (x - offsetX)), (-BaseData.m_tileSizeY * (y - offsetY)), 0.0f);
 			}
 		}
 	}
@@ -184,9 +184,9 @@ public class MapManager : MonoBehaviour
 
 	private void SetLetterTileData(WordTileData[,] arrayLetterData)
 	{
-		for (int x = 0; x < 19; x++)
+		for (int x = 0; x < BaseData.m_maxMapSizeX; x++)
 		{
-			for (int y = 0; y < 13; y++)
+			for (int y = 0; y < BaseData.m_maxMapSizeY; y++)
 			{
 				// Copies values into the owned tiles rather than keeping the caller's array, which
 				// must also be at least 19x13.
@@ -231,11 +231,11 @@ public class MapManager : MonoBehaviour
 	/// </summary>
 	private void SetMapSize()
 	{
-		float sizeX = (m_gameData.m_tableData.width * 95.0f);
-		float sizeY = (m_gameData.m_tableData.height * 96.0f);
+		float sizeX = (m_gameData.m_tableData.width * BaseData.m_tileSizeX);
+		float sizeY = (m_gameData.m_tableData.height * BaseData.m_tileSizeY);
 
-		float scaleX = 640.0f / sizeX;
-		float scaleY = 530.0f / sizeY;
+		float scaleX = BaseData.m_mapSizeX / sizeX;
+		float scaleY = BaseData.m_mapSizeY / sizeY;
 
 		if (scaleX > scaleY)
 		{
@@ -252,9 +252,9 @@ public class MapManager : MonoBehaviour
 
 	private void SetLetterItem()
 	{
-		for (int x = 0; x < 19; x++)
+		for (int x = 0; x < BaseData.m_maxMapSizeX; x++)
 		{
-			for (int y = 0; y < 13; y++)
+			for (int y = 0; y < BaseData.m_maxMapSizeY; y++)
 			{
 				m_arrayLetterItem[x, y].SetLetter(m_arrayWordTileData[x, y].letter);
 			}
@@ -266,9 +266,9 @@ public class MapManager : MonoBehaviour
 
 	private void SetLetterEffectData()
 	{
-		for (int x = 0; x < 19; x++)
+		for (int x = 0; x < BaseData.m_maxMapSizeX; x++)
 		{
-			for (int y = 0; y < 13; y++)
+			for (int y = 0; y < BaseData.m_maxMapSizeY; y++)
 			{
 				if (m_arrayWordTileData[x, y].isEnable == true && m_arrayWordTileData[x, y].isAnswer == true)
 				{

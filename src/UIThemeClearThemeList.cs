@@ -88,7 +88,7 @@ public class UIThemeClearThemeList : MonoBehaviour
 
     void CreatePageItem()
     {
-        int itemCount = (Singleton<GameDataManager>.Instance.theme.listThemeData.Count - 1) / 9 + 1;
+        int itemCount = (Singleton<GameDataManager>.Instance.theme.listThemeData.Count - 1) / MAX_THEME_ITEM + 1;
         m_arrayPageMark = new UIPageMark[itemCount];
 
         GameObject prefabUIPageMark = Resources.Load<GameObject>(PREFAB_UIPAGEMARK);
@@ -113,7 +113,7 @@ public class UIThemeClearThemeList : MonoBehaviour
         // 사운드
         SoundManager.Instance.PlayEffectSound(SoundManager.SOUND_EFFECT_TYPE.COLLECT);
 
-        m_themeGroupIndex = ((Singleton<GameDataManager>.Instance.ingame.selectThemeIndex - 1) / 9);
+        m_themeGroupIndex = ((Singleton<GameDataManager>.Instance.ingame.selectThemeIndex - 1) / MAX_THEME_ITEM);
         m_isMoveThemeList = false;
 
         // Top 설정
@@ -192,9 +192,9 @@ public class UIThemeClearThemeList : MonoBehaviour
         SoundManager.Instance.PlayUISound(SoundManager.SOUND_UI_TYPE.OK);
 
         m_themeGroupIndex++;
-        if (m_themeGroupIndex >= ((Singleton<GameDataManager>.Instance.theme.listThemeData.Count - 1) / 9))
+        if (m_themeGroupIndex >= ((Singleton<GameDataManager>.Instance.theme.listThemeData.Count - 1) / MAX_THEME_ITEM))
         {
-            m_themeGroupIndex = ((Singleton<GameDataManager>.Instance.theme.listThemeData.Count - 1) / 9);
+            m_themeGroupIndex = ((Singleton<GameDataManager>.Instance.theme.listThemeData.Count - 1) / MAX_THEME_ITEM);
         }
 
         SetHideItemData();
@@ -243,7 +243,7 @@ public class UIThemeClearThemeList : MonoBehaviour
 
     void SetData()
     {
-        m_btnNextList.gameObject.SetActive(m_themeGroupIndex != ((Singleton<GameDataManager>.Instance.theme.listThemeData.Count - 1) / 9));
+        m_btnNextList.gameObject.SetActive(m_themeGroupIndex != ((Singleton<GameDataManager>.Instance.theme.listThemeData.Count - 1) / MAX_THEME_ITEM));
         m_btnPrevList.gameObject.SetActive(m_themeGroupIndex != 0);
 
         SetThemeList();
@@ -255,7 +255,7 @@ public class UIThemeClearThemeList : MonoBehaviour
     /// </summary>
     void SetThemeList()
     {
-        int maxIndex = (m_themeGroupIndex + 1) * 9;
+        int maxIndex = (m_themeGroupIndex + 1) * MAX_THEME_ITEM;
         maxIndex = maxIndex > Singleton<GameDataManager>.Instance.theme.listThemeData.Count ? Singleton<GameDataManager>.Instance.theme.listThemeData.Count : maxIndex;
 
         // 모두 Hide
@@ -265,10 +265,10 @@ public class UIThemeClearThemeList : MonoBehaviour
         }
 
         // 설정
-        for (int i = m_themeGroupIndex * 9; i < maxIndex; i++)
+        for (int i = m_themeGroupIndex * MAX_THEME_ITEM; i < maxIndex; i++)
         {
-            m_arrayThemeCollectionItemFisrt[i - (m_themeGroupIndex * 9)].SetThemeData(Singleton<GameDataManager>.Instance.theme.listThemeData[i]);
-            m_arrayThemeCollectionItemFisrt[i - (m_themeGroupIndex * 9)].gameObject.SetActive(true);
+            m_arrayThemeCollectionItemFisrt[i - (m_themeGroupIndex * MAX_THEME_ITEM)].SetThemeData(Singleton<GameDataManager>.Instance.theme.listThemeData[i]);
+            m_arrayThemeCollectionItemFisrt[i - (m_themeGroupIndex * MAX_THEME_ITEM)].gameObject.SetActive(true);
         }
     }
 
@@ -300,7 +300,7 @@ public class UIThemeClearThemeList : MonoBehaviour
     /// </summary>
     void SetActiveGetThemeIcon(bool isActive)
     {
-        int currentThemeIndex = Singleton<GameDataManager>.Instance.ingame.selectThemeIndex - (m_themeGroupIndex * 9);
+        int currentThemeIndex = Singleton<GameDataManager>.Instance.ingame.selectThemeIndex - (m_themeGroupIndex * MAX_THEME_ITEM);
 
         m_arrayThemeCollectionItemFisrt[currentThemeIndex - 1].SetActiveClearObject(isActive);
     }
@@ -332,7 +332,7 @@ public class UIThemeClearThemeList : MonoBehaviour
         m_objThemeIcon.SetActive(false);
         SetActiveGetThemeIcon(true);
 
-        int itemIndex = Singleton<GameDataManager>.Instance.ingame.selectThemeIndex - (m_themeGroupIndex * 9) - 1;
+        int itemIndex = Singleton<GameDataManager>.Instance.ingame.selectThemeIndex - (m_themeGroupIndex * MAX_THEME_ITEM) - 1;
         UIThemeCollectionItem uiCurrentThemeItem = m_arrayThemeCollectionItemFisrt[itemIndex];
 
         // 숫자 
@@ -357,7 +357,7 @@ public class UIThemeClearThemeList : MonoBehaviour
 
     Vector3 GetOriginThemeIconPosition()
     {
-        int itemIndex = Singleton<GameDataManager>.Instance.ingame.selectThemeIndex - (m_themeGroupIndex * 9) - 1;
+        int itemIndex = Singleton<GameDataManager>.Instance.ingame.selectThemeIndex - (m_themeGroupIndex * MAX_THEME_ITEM) - 1;
 
         return new Vector3(-175f + 175f * (itemIndex % 3), 120f - 120f * (itemIndex / 3), 0f);
     }
@@ -390,7 +390,7 @@ public class UIThemeClearThemeList : MonoBehaviour
 
     void SetHideItemData()
     {
-        int maxIndex = (m_themeGroupIndex + 1) * 9;
+        int maxIndex = (m_themeGroupIndex + 1) * MAX_THEME_ITEM;
         maxIndex = maxIndex > Singleton<GameDataManager>.Instance.theme.listThemeData.Count ? Singleton<GameDataManager>.Instance.theme.listThemeData.Count : maxIndex;
 
         // 모두 Hide
@@ -400,10 +400,10 @@ public class UIThemeClearThemeList : MonoBehaviour
         }
 
         // 설정
-        for (int i = m_themeGroupIndex * 9; i < maxIndex; i++)
+        for (int i = m_themeGroupIndex * MAX_THEME_ITEM; i < maxIndex; i++)
         {
-            m_arrayThemeCollectionItemSecond[i - (m_themeGroupIndex * 9)].SetThemeData(Singleton<GameDataManager>.Instance.theme.listThemeData[i]);
-            m_arrayThemeCollectionItemSecond[i - (m_themeGroupIndex * 9)].gameObject.SetActive(true);
+            m_arrayThemeCollectionItemSecond[i - (m_themeGroupIndex * MAX_THEME_ITEM)].SetThemeData(Singleton<GameDataManager>.Instance.theme.listThemeData[i]);
+            m_arrayThemeCollectionItemSecond[i - (m_themeGroupIndex * MAX_THEME_ITEM)].gameObject.SetActive(true);
         }
     }
 

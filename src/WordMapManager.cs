@@ -17,18 +17,18 @@ public class WordMapManager {
 
 	public void Init() {
 		// Level word positions must fit in x 0 to 18 and y 0 to 12, or array access throws.
-		m_arrayWordTile = new WordTileData[19, 13];
+		m_arrayWordTile = new WordTileData[BaseData.m_maxMapSizeX, BaseData.m_maxMapSizeY];
 
-		for (int i = 0; i < 19; i++) {
-			for (int j = 0; j < 13; j++) {
+		for (int i = 0; i < BaseData.m_maxMapSizeX; i++) {
+			for (int j = 0; j < BaseData.m_maxMapSizeY; j++) {
 				m_arrayWordTile[i, j] = new WordTileData(i, j);
 			}
 		}
 	}
 
 	public void ResetData() {
-		for (int i = 0; i < 19; i++) {
-			for (int j = 0; j < 13; j++) {
+		for (int i = 0; i < BaseData.m_maxMapSizeX; i++) {
+			for (int j = 0; j < BaseData.m_maxMapSizeY; j++) {
 				m_arrayWordTile[i, j].SetData(false, false, string.Empty);
 			}
 		}
@@ -61,8 +61,8 @@ public class WordMapManager {
 	public List<WordTileData> GetEnableTile() {
 		List<WordTileData> listEnableTile = new List<WordTileData>();
 
-		for (int i = 0; i < 19; i++) {
-			for (int j = 0; j < 13; j++) {
+		for (int i = 0; i < BaseData.m_maxMapSizeX; i++) {
+			for (int j = 0; j < BaseData.m_maxMapSizeY; j++) {
 				if(m_arrayWordTile[i, j].isEnable)
 					listEnableTile.Add(m_arrayWordTile[i, j]);
 			}
