@@ -170,13 +170,8 @@ public class AdManager
 
     public bool IsShowRewarded()
     {
-        bool bShow = false;
         // Readiness here ignores the configured order and the ad-free flag.
-        if (advungle.isReadyShow(true) || applovin.isReadyShow())
-        {
-            bShow = true;
-        }
-        return bShow;
+        return advungle.isReadyShow(true) || applovin.isReadyShow();
     }
 
     public void ShowRewarded()

@@ -101,8 +101,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
         if (stackLevelListItem.Count == 0) this.CreateLevelListItem();
         // The returned item is still parented under the hidden holder. The caller must reparent it
         // before it can appear.
-        UILevelListItem item = stackLevelListItem.Pop();
-        return item;
+        return stackLevelListItem.Pop();
     }
 
     /// <summary>
@@ -140,8 +139,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
     {
         // The stack is refilled on empty, so Pop always succeeds as long as the prefab loads.
         if (stackControllerLetterItem.Count == 0) this.CreateControllerLetterItem();
-        ControllerLetterItem item = stackControllerLetterItem.Pop();
-        return item;
+        return stackControllerLetterItem.Pop();
     }
 
     /// <summary>
@@ -176,8 +174,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
     public WordLetterItem PopWordLetterItem()
     {
         if (stackWordLetterItem.Count == 0) this.CreateWordLetterItem();
-        WordLetterItem item = stackWordLetterItem.Pop();
-        return item;
+        return stackWordLetterItem.Pop();
     }
 
     /// <summary>
@@ -211,8 +208,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
     public GameObject PopLetterShadowItem()
     {
         if (stackLetterShadowItem.Count == 0) this.CreateLetterShadowItem();
-        GameObject item = stackLetterShadowItem.Pop();
-        return item;
+        return stackLetterShadowItem.Pop();
     }
 
     /// <summary>
@@ -246,8 +242,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
     public HiddenPresentItem PopHiddenPresentItem()
     {
         if (stackHiddenPresentItem.Count == 0) this.CreateHiddenPresentItem();
-        HiddenPresentItem item = stackHiddenPresentItem.Pop();
-        return item;
+        return stackHiddenPresentItem.Pop();
     }
 
     /// <summary>
@@ -281,8 +276,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
     public HiddenPresentResult PopHiddenPresentResult()
     {
         if (stackHiddenPresentResult.Count == 0) this.CreateHiddenPresentResult();
-        HiddenPresentResult item = stackHiddenPresentResult.Pop();
-        return item;
+        return stackHiddenPresentResult.Pop();
     }
 
     /// <summary>
@@ -316,8 +310,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
     public LetterCoinItem PopLetterCoinItem()
     {
         if (stackLetterCoinItem.Count == 0) this.CreateLetterCoinItem();
-        LetterCoinItem item = stackLetterCoinItem.Pop();
-        return item;
+        return stackLetterCoinItem.Pop();
     }
 
     /// <summary>
@@ -353,8 +346,7 @@ public class PoolingManager : MonoSingleTon<PoolingManager>
     public GameObject PopCoinItem()
     {
         if (stackCoinItem.Count == 0) this.CreateCoinItem();
-        GameObject item = stackCoinItem.Pop();
-        return item;
+        return stackCoinItem.Pop();
     }
 
     /// <summary>

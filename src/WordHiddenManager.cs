@@ -104,8 +104,6 @@ public class WordHiddenManager : BaseWordManager {
 	public List<HiddenPresentData> GetOpenHiddenPresentData(string word) {
 		TableWordData tableWordData = m_gameData.GetTableWordDataByWord(word);
 		
-		List<HiddenPresentData> listData = m_hiddenItemManager.GetOpenHiddenPresentData(tableWordData);
-
-		return listData;
+		return m_hiddenItemManager.GetOpenHiddenPresentData(tableWordData);
 	}
 }
