@@ -114,9 +114,9 @@ public class ControllerLetterItem : MonoBehaviour
     {
         // The result is -1, 0 or 1, because the integer upper bound is exclusive; the tilt is
         // -15°, 0° or 15° and settles at ±10°.
-        int randomIndex = Random.Range(-1, 2);
-        m_textLetter.transform.localEulerAngles = new Vector3(0f, 0f, 15 * randomIndex);
+        int tiltDirection = Random.Range(-1, 2);
+        m_textLetter.transform.localEulerAngles = new Vector3(0f, 0f, 15 * tiltDirection);
         yield return new WaitForSeconds(0.2f);
-        m_textLetter.transform.localEulerAngles = new Vector3(0f, 0f, 10 * randomIndex);
+        m_textLetter.transform.localEulerAngles = new Vector3(0f, 0f, 10 * tiltDirection);
     }
 }

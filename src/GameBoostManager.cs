@@ -90,10 +90,10 @@ public class GameBoostManager : MonoBehaviour
     /// <summary>
     /// 로컬에 이미지 있는지 체크 
     /// </summary>
-    bool isEnableLocal(string url)
+    bool isEnableLocal(string imageName)
     {
         // The caller already passes a file name; splitting it again on '/' returns it unchanged.
-        string fileName = GetImageName(url);
+        string fileName = GetImageName(imageName);
         return Singleton<SaveDataManager>.Instance.gameBoost.GetImageDataByFileName(fileName) != null;
     }
 

@@ -863,9 +863,9 @@ public class GameDataManager : Singleton<GameDataManager> {
                         gameNextTheme.saveData.isOpen = true;
 
                         //다음 테마 첫 레벨 플레이가 아직 안했으면 플레이하게 세팅
-                        GameLevelData gameLevelData2 = gameNextTheme.GetLevelDataByIndex(1);
-                        if(gameLevelData2.saveData.isClear == false)
-                            gameLevelData2.saveData.isPlay = true;
+                        GameLevelData nextThemeFirstLevelData = gameNextTheme.GetLevelDataByIndex(1);
+                        if(nextThemeFirstLevelData.saveData.isClear == false)
+                            nextThemeFirstLevelData.saveData.isPlay = true;
 
                         SetGameEndType(END_GAME_TYPE.THEME_CLREAR_FIRST);
                         return END_GAME_TYPE.THEME_CLREAR_FIRST;

@@ -39,14 +39,14 @@ public class GameManager : MonoSingleTon<GameManager> {
 	private void Update() {
 		if ( Singleton<GameDataManager>.Instance.tutorial.m_isTutorial ||
 			Singleton<GameDataManager>.Instance.ingame.m_gameState != GAME_STATE.PLAY ) {
-			CheckNotInputTime();
+			ResetNoInputTime();
 			return;
 		} else {
 			m_noInputTime += Time.deltaTime;
 
 			// A touch or click resets the idle timer.
 			if( Input.GetMouseButtonDown(0) ) {
-				CheckNotInputTime();
+				ResetNoInputTime();
 			}
 
 			// After 10 s with no input the hint and finger prompts turn on, and they stay on until
@@ -58,7 +58,7 @@ public class GameManager : MonoSingleTon<GameManager> {
 		}
 	}
 
-	private void CheckNotInputTime() {
+	private void ResetNoInputTime() {
 		m_noInputTime = 0f;
 		Singleton <GameDataManager> .Instance.ingame.SetPlayHintAnimation( false );
 		Singleton <GameDataManager> .Instance.ingame.SetPlayFingerAnimation(false);

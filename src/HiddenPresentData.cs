@@ -1,5 +1,5 @@
 /// <summary>
-/// A gift box on a board tile of a hidden stage. Opening it gives rewardIndex items of kind
+/// A gift box on a board tile of a hidden stage. Opening it gives rewardCount items of kind
 /// itemIndex; one box a stage gets 1 or 2 (WordHiddenItemManager).
 /// </summary>
 public class HiddenPresentData
@@ -14,7 +14,7 @@ public class HiddenPresentData
     public int y;
     public int itemIndex;
     public int index;
-    public int rewardIndex;
+    public int rewardCount;
     public PRESENT_STATE state;
 
     public HiddenPresentData(WordTileData tile, int itemIndex, int index)
@@ -23,7 +23,7 @@ public class HiddenPresentData
         this.y = tile.y;
         this.itemIndex = itemIndex;
         this.index = index;
-        this.rewardIndex = 1;
+        this.rewardCount = 1;
         this.state = PRESENT_STATE.NOT_OPEN;
     }
 }

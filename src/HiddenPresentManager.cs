@@ -120,7 +120,7 @@ public class HiddenPresentManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Each opened box shows its item on its tile and adds rewardIndex of that item, 0.2 s apart.
+    /// Each opened box shows its item on its tile and adds rewardCount of that item, 0.2 s apart.
     /// </summary>
     public IEnumerator OpenHiddenStagePresent(List<HiddenPresentData> listPresentData)
     {
@@ -128,10 +128,10 @@ public class HiddenPresentManager : MonoBehaviour
         {
             HiddenPresentResult result = PoolingManager.Instance.PopHiddenPresentResult();
             SetTransform(result.transform, listPresentData[i]);
-            result.SetData(listPresentData[i].itemIndex, listPresentData[i].rewardIndex);
+            result.SetData(listPresentData[i].itemIndex, listPresentData[i].rewardCount);
             m_listPresentResult.Add(result);
 
-            Singleton<GameDataManager>.Instance.hiddenStage.AddItem(listPresentData[i].itemIndex, listPresentData[i].rewardIndex);
+            Singleton<GameDataManager>.Instance.hiddenStage.AddItem(listPresentData[i].itemIndex, listPresentData[i].rewardCount);
             SoundManager.Instance.PlayEffectSound(SoundManager.SOUND_EFFECT_TYPE.COIN);
 
             yield return new WaitForSeconds(0.2f);

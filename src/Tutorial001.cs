@@ -125,7 +125,7 @@ public class Tutorial001 : BaseTutorial
     /// </summary>
     private ControlLetterData GetLetterDataByLetter(string letter)
     {
-        for (int i = 0, m_listLetterDataCount = m_listLetterData.Count; i < m_listLetterDataCount; i++)
+        for (int i = 0, iMax = m_listLetterData.Count; i < iMax; i++)
         {
             if (m_listLetterData[i].letter == letter)
             {
@@ -320,7 +320,7 @@ public class Tutorial001 : BaseTutorial
     {
         m_listLetterPoint.Clear();
 
-        for (int i = 0, m_listLetterDatacount = m_listLetterData.Count; i < m_listLetterDatacount; i++)
+        for (int i = 0, iMax = m_listLetterData.Count; i < iMax; i++)
         {
             m_listLetterPoint.Add(new Vector3(m_listLetterData[i].worldX, m_listLetterData[i].worldY, 0));
         }
@@ -352,8 +352,8 @@ public class Tutorial001 : BaseTutorial
             Vector3 mousePoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             mousePoint.z = 0;
 
-            int nearestPosition = GetNearestPosition(mousePoint);
-            Vector3 nearestPoint = m_listLetterPoint[nearestPosition];
+            int nearestIndex = GetNearestPosition(mousePoint);
+            Vector3 nearestPoint = m_listLetterPoint[nearestIndex];
 
             if (Vector3.Distance(nearestPoint, mousePoint) < m_radius)
             {
@@ -361,17 +361,17 @@ public class Tutorial001 : BaseTutorial
                 // letter is added. Staying on the last letter pins the line end to it. A letter
                 // already used elsewhere leaves the line end at the pointer. Each letter index
                 // appears at most once.
-                if (m_listlinePointIndex.Count >= 2 && m_listlinePointIndex[m_listlinePointIndex.Count - 2] == nearestPosition)
+                if (m_listlinePointIndex.Count >= 2 && m_listlinePointIndex[m_listlinePointIndex.Count - 2] == nearestIndex)
                 {
                     SetLetter(LETTER_LINE_RESULT.LETTER_REMOVE, m_listlinePointIndex[m_listlinePointIndex.Count - 1]);
                 }
-                else if (!m_listlinePointIndex.Contains(nearestPosition))
+                else if (!m_listlinePointIndex.Contains(nearestIndex))
                 {
-                    SetLetter(LETTER_LINE_RESULT.LETTER_ADD, nearestPosition);
+                    SetLetter(LETTER_LINE_RESULT.LETTER_ADD, nearestIndex);
                 }
-                else if (m_listlinePointIndex[m_listlinePointIndex.Count - 1] == nearestPosition)
+                else if (m_listlinePointIndex[m_listlinePointIndex.Count - 1] == nearestIndex)
                 {
-                    SetLinePosition(m_listLetterPoint[nearestPosition]);
+                    SetLinePosition(m_listLetterPoint[nearestIndex]);
                 }
                 else
                 {
@@ -414,18 +414,18 @@ public class Tutorial001 : BaseTutorial
     /// </summary>
     private int GetNearestPosition(Vector3 point)
     {
-        float nearest = float.MaxValue;
-        int nearestPosition = -1;
+        float minDistance = float.MaxValue;
+        int nearestIndex = -1;
         for (int i = 0; i < m_listLetterPoint.Count; i++)
         {
             float distance = Vector3.Distance(point, m_listLetterPoint[i]);
-            if (distance < nearest)
+            if (distance < minDistance)
             {
-                nearest = distance;
-                nearestPosition = i;
+                minDistance = distance;
+                nearestIndex = i;
             }
         }
-        return nearestPosition;
+        return nearestIndex;
     }
 
     /// <summary>
@@ -444,7 +444,7 @@ public class Tutorial001 : BaseTutorial
             m_listlinePoint.RemoveAt(0);
         }
 
-        for (int i = 0, m_listlinePointIndexCount = m_listlinePointIndex.Count; i < m_listlinePointIndexCount; i++)
+        for (int i = 0, iMax = m_listlinePointIndex.Count; i < iMax; i++)
         {
             m_listlinePoint[i] = m_listLetterPoint[m_listlinePointIndex[i]];
         }
@@ -494,7 +494,7 @@ public class Tutorial001 : BaseTutorial
     {
         List<Vector3> listSmoothPoint = SmoothPoint.GetSmoothPoints(m_listlinePoint.ToArray(), 5);
         m_lineRenderer.positionCount = listSmoothPoint.Count;
-        for (int i = 0, listSmoothPoint_Count = listSmoothPoint.Count; i < listSmoothPoint_Count; i++)
+        for (int i = 0, iMax = listSmoothPoint.Count; i < iMax; i++)
         {
             m_lineRenderer.SetPosition(i, listSmoothPoint[i]);
         }
@@ -506,7 +506,7 @@ public class Tutorial001 : BaseTutorial
     private string GetSelectText()
     {
         sb.Remove(0, sb.Length);
-        for (int i = 0, m_listlinePointIndexCount = m_listlinePointIndex.Count; i < m_listlinePointIndexCount; i++)
+        for (int i = 0, iMax = m_listlinePointIndex.Count; i < iMax; i++)
         {
             sb.Append(m_listLetterData[m_listlinePointIndex[i]].letter);
         }

@@ -73,7 +73,7 @@ public class Tutorial002 : BaseTutorial
                 }
             case TUTORIAL_STEP.SHOW_EXPLAIN:
                 {
-                    ShowExplain1();
+                    ShowExplain();
                     break;
                 }
             case TUTORIAL_STEP.END_TUTORIAL:
@@ -109,7 +109,7 @@ public class Tutorial002 : BaseTutorial
         SetTutorialStep(TUTORIAL_STEP.SHOW_EXPLAIN);
     }
 
-    void ShowExplain1()
+    void ShowExplain()
     {
         m_objExplain.SetActive(true);
     }

@@ -134,16 +134,16 @@ public class UIDailyGiftCoinEffect : MonoBehaviour {
 			arrayVec [i] = new Vector3[max - i];
 		}
 
-		float easyX;
+		float controlX;
 
 		// The control point's x falls randomly on the start side or the target side of the
 		// target's half-x, so the arcs bend both ways.
-		easyX = Random.Range (0, 2) == 0 ? Random.Range (m_coinStartPosi.x - 50, m_transTarget.localPosition.x/2) : Random.Range (m_transTarget.localPosition.x/2, m_transTarget.localPosition.x + 50);
+		controlX = Random.Range (0, 2) == 0 ? Random.Range (m_coinStartPosi.x - 50, m_transTarget.localPosition.x/2) : Random.Range (m_transTarget.localPosition.x/2, m_transTarget.localPosition.x + 50);
 
 		// y lands between one third and two thirds of the vertical distance from start to target.
-		float easyY = Random.Range((m_transTarget.localPosition.y - m_coinStartPosi.y)/3, (m_transTarget.localPosition.y - m_coinStartPosi.y)/3 * 2);
+		float controlY = Random.Range((m_transTarget.localPosition.y - m_coinStartPosi.y)/3, (m_transTarget.localPosition.y - m_coinStartPosi.y)/3 * 2);
 
-		arrayVec [0] = new Vector3[]{m_coinStartPosi,new Vector3(easyX,easyY,0),m_transTarget.localPosition};
+		arrayVec [0] = new Vector3[]{m_coinStartPosi,new Vector3(controlX,controlY,0),m_transTarget.localPosition};
 		return arrayVec;
 	}
 }

@@ -34,7 +34,7 @@ public class WordHiddenItemManager {
 
 		// 보상 상자 아이템 2개 룰 체크
 		if(m_listHiddenPresentData.Count > 0)
-			m_listHiddenPresentData[Random.Range(0, m_listHiddenPresentData.Count)].rewardIndex = Random.Range(1, 3);
+			m_listHiddenPresentData[Random.Range(0, m_listHiddenPresentData.Count)].rewardCount = Random.Range(1, 3);
 	}
 
 	/// <summary>

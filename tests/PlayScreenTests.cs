@@ -82,7 +82,7 @@ public class PlayScreenTests
 
         // CAT runs across row 1 from column 1; one box sits on its A, one just below it.
         WordHiddenItemManager presents = new WordHiddenItemManager();
-        HiddenPresentData onWord = new HiddenPresentData(new WordTileData(2, 1), 1, 0) { rewardIndex = 2 };
+        HiddenPresentData onWord = new HiddenPresentData(new WordTileData(2, 1), 1, 0) { rewardCount = 2 };
         HiddenPresentData offWord = new HiddenPresentData(new WordTileData(2, 2), 2, 1);
         presents.GetListHiddenPresentData.AddRange(new[] { onWord, offWord });
         TableWordData cat = new TableWordData { word = "CAT", x = 1, y = 1, direction = WORD_DIRECTION.HOTIZONTAL };
