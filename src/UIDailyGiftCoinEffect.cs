@@ -120,8 +120,8 @@ public class UIDailyGiftCoinEffect : MonoBehaviour {
 
 
 	/// <summary>
-	/// Only row 0 is used: start, one random control point, target. The other rows are allocated
-	/// and then left as they are.
+	/// Row 0 holds the start, one random control point and the target; the shorter rows below it
+	/// are BezierManager's working space for the interpolation.
 	/// </summary>
 	Vector3[][] GetBezierPosition()
 	{

@@ -117,7 +117,7 @@ public class UISceneResultHiddenStage : SceneBase {
     }
 
     /// <summary>
-    /// Nothing in this file calls StartResult or EndOpenAnimation.
+    /// StartResult and EndOpenAnimation run as events of the screen's open animation.
     /// </summary>
     private void StartResult() {   
         StartCoroutine(ShowItems());
